@@ -1,0 +1,10 @@
+namespace com.dravevik.playmaker
+{
+    /// <summary>
+    /// Implemented by PlayMaker actions that draw their own GUI through OnGUI.
+    /// </summary>
+    public interface IFsmStateActionGUI
+    {
+        public void OnGUI();
+    }
+}
