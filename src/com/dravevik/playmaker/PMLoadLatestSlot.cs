@@ -62,12 +62,11 @@ namespace com.dravevik.playmaker
 				if (sceneToLoad != null)
 				{
 					sceneToLoad.Value = latestSave.lastSavePointScene;
+					Debug.Log("Load scene " + sceneToLoad.Value);
 				}
 				// Carries the save counter on so the next save continues numbering from this slot.
 				CrowCountrySave.currentSaveCount = latestSave.lastSaveNumber;
 
-				// This dereferences sceneToLoad even though it was null-checked above.
-				Debug.Log("Load scene " + sceneToLoad.Value);
 				Fsm.Event(loadedData);
 			}
 			else

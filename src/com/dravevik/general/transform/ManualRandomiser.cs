@@ -16,11 +16,11 @@ namespace com.dravevik.general.transform
         public bool onAwake = true;
 
         protected virtual void Awake() {
-
+            if (onAwake) DoRandom();
         }
 
         protected virtual void OnEnable() {
-
+            if (onEnable) DoRandom();
         }
 
         private void DoRandom() {

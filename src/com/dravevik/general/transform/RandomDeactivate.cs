@@ -19,7 +19,7 @@ namespace com.dravevik.general.transform {
             }
         }
 
-        private void DoRandom() {
+        public override void DoRandom() {
             if (UnityEngine.Random.value < this.chanceOfDeactivating) {
                 this.target.SetActive(false);
             }

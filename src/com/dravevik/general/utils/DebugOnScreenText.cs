@@ -12,6 +12,7 @@ namespace com.dravevik.general.utils {
 	    static string myLog;
 	 
 	    void Start() {
+	        _instance = this;
 	        Debug.Log("Log1");
 	        Debug.Log("Log2");
 	        Debug.Log("Log3");
@@ -27,7 +28,7 @@ namespace com.dravevik.general.utils {
 	    }
 
 	    public static void Log(string text) {
-	    	// Only forwards when _instance is set. This class never assigns it here.
+	    	// Only forwards once a component has started and taken _instance.
 	    	if(_instance != null) _instance.HandleLog(text, "", LogType.Log);
 	    }
 	 

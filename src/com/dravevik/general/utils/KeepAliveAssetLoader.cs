@@ -16,6 +16,7 @@ namespace com.dravevik.general.utils {
     	public AssetReferenceGameObject prefabRef;
 
         void Awake () {
+            KeepAsset(prefabRef.AssetGUID);
         }
         void KeepAsset(string assetPath) {
             // Repeated calls for the same address are ignored, even before loading finishes.

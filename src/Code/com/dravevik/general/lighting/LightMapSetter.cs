@@ -12,6 +12,7 @@ namespace Code.com.dravevik.general.lighting
 
         private void OnEnable()
         {
+            if (onEnable) SetLightmap();
         }
 
         public void SetLightmap()
