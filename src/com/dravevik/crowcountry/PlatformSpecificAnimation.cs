@@ -5,7 +5,6 @@ namespace com.dravevik.crowcountry
     using HutongGames.PlayMaker;
     using HutongGames.PlayMaker.Actions;
     using UnityEngine;
-    using Code.com.dravevik.crowcountry.Code;
     using Rewired;
 
     /// <summary>

@@ -1,6 +1,5 @@
 namespace Code.com.dravevik.crowcountry
 {
-    using Code.com.dravevik.crowcountry.Code;
     using HutongGames.PlayMaker;
     using UnityEngine;
 

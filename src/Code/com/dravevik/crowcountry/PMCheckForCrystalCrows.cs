@@ -1,3 +1,4 @@
+using com.dravevik.playmaker;
 namespace Code.com.dravevik.crowcountry
 {
     using HutongGames.PlayMaker;

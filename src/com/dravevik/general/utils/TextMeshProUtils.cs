@@ -3,12 +3,12 @@ using UnityEngine;
 using TMPro;
 
 namespace com.dravevik.general.utils {
-	public class TextMeshProUtils {
+	public static class TextMeshProUtils {
     	/// <summary>
     	/// Alpha values run from 0 to 1 per visible character, in order. Characters past the array
     	/// use alphaForRemainingChars.
     	/// </summary>
-    	public static void SetCharacterAlphas(TMP_Text textMesh, float[] alphas, float alphaForRemainingChars = 0.0f) {
+    	public static void SetCharacterAlphas(this TMP_Text textMesh, float[] alphas, float alphaForRemainingChars = 0.0f) {
     	    if(textMesh.IsDestroyed()) {
                 return;
             }
@@ -45,7 +45,7 @@ namespace com.dravevik.general.utils {
         /// Sets each visible character's alpha from positionToAlpha, applied at the centre of its
         /// quad. The result must be between 0 and 1.
         /// </summary>
-        public static void SetCharacterAlphasFromPosition(TMP_Text textMesh, Func<Vector3, float> positionToAlpha) {
+        public static void SetCharacterAlphasFromPosition(this TMP_Text textMesh, Func<Vector3, float> positionToAlpha) {
             if(textMesh.IsDestroyed()) {
                 return;
             }

@@ -1,0 +1,154 @@
+// Stand-in for UnityEngine's Material (Unity rendering), written for this project's scripts: it keeps every property set on it.
+using System;
+using System.Collections.Generic;
+using UnityEngine.Rendering;
+
+namespace UnityEngine
+{
+    public class Material : Object
+    {
+        private readonly Dictionary<string, float> _floats = new Dictionary<string, float>();
+        private readonly Dictionary<string, Vector4> _vectors = new Dictionary<string, Vector4>();
+        private readonly Dictionary<string, Vector4[]> _vectorArrays = new Dictionary<string, Vector4[]>();
+        private readonly Dictionary<string, Matrix4x4> _matrices = new Dictionary<string, Matrix4x4>();
+        private readonly Dictionary<string, Texture> _textures = new Dictionary<string, Texture>();
+        private readonly HashSet<string> _keywords = new HashSet<string>();
+
+        // The renderer this material is the own copy of (Renderer.material), if any.
+        internal Renderer owner;
+
+        public Material(Shader shader)
+        {
+            if (shader == null)
+            {
+                throw new ArgumentNullException(nameof(shader));
+            }
+            this.shader = shader;
+            name = shader.name;
+        }
+
+        public Material(Material source)
+        {
+            if (source == null)
+            {
+                throw new ArgumentNullException(nameof(source));
+            }
+            shader = source.shader;
+            name = source.name;
+            _floats = new Dictionary<string, float>(source._floats);
+            _vectors = new Dictionary<string, Vector4>(source._vectors);
+            foreach (KeyValuePair<string, Vector4[]> pair in source._vectorArrays)
+            {
+                _vectorArrays[pair.Key] = (Vector4[])pair.Value.Clone();
+            }
+            _matrices = new Dictionary<string, Matrix4x4>(source._matrices);
+            _textures = new Dictionary<string, Texture>(source._textures);
+            _keywords = new HashSet<string>(source._keywords);
+        }
+
+        public Shader shader { get; set; }
+
+        public void SetFloat(string name, float value)
+        {
+            _floats[name] = value;
+        }
+
+        public float GetFloat(string name)
+        {
+            return _floats.TryGetValue(name, out float value) ? value : 0f;
+        }
+
+        public void SetInt(string name, int value)
+        {
+            _floats[name] = value;
+        }
+
+        public int GetInt(string name)
+        {
+            return (int)GetFloat(name);
+        }
+
+        public void SetVector(string name, Vector4 value)
+        {
+            _vectors[name] = value;
+        }
+
+        public Vector4 GetVector(string name)
+        {
+            return _vectors.TryGetValue(name, out Vector4 value) ? value : default(Vector4);
+        }
+
+        public void SetColor(string name, Color value)
+        {
+            _vectors[name] = new Vector4(value.r, value.g, value.b, value.a);
+        }
+
+        public Color GetColor(string name)
+        {
+            Vector4 v = GetVector(name);
+            return new Color(v.x, v.y, v.z, v.w);
+        }
+
+        public void SetVectorArray(string name, Vector4[] values)
+        {
+            _vectorArrays[name] = values == null ? null : (Vector4[])values.Clone();
+        }
+
+        public Vector4[] GetVectorArray(string name)
+        {
+            return _vectorArrays.TryGetValue(name, out Vector4[] values) && values != null ? (Vector4[])values.Clone() : null;
+        }
+
+        public void SetMatrix(string name, Matrix4x4 value)
+        {
+            _matrices[name] = value;
+        }
+
+        public Matrix4x4 GetMatrix(string name)
+        {
+            return _matrices.TryGetValue(name, out Matrix4x4 value) ? value : default(Matrix4x4);
+        }
+
+        public void SetTexture(string name, Texture value)
+        {
+            _textures[name] = value;
+        }
+
+        public Texture GetTexture(string name)
+        {
+            return _textures.TryGetValue(name, out Texture value) ? value : null;
+        }
+
+        public void EnableKeyword(string keyword)
+        {
+            _keywords.Add(keyword);
+        }
+
+        public void DisableKeyword(string keyword)
+        {
+            _keywords.Remove(keyword);
+        }
+
+        public bool IsKeywordEnabled(string keyword)
+        {
+            return _keywords.Contains(keyword);
+        }
+
+        public void SetKeyword(LocalKeyword keyword, bool value)
+        {
+            if (value)
+            {
+                EnableKeyword(keyword.name);
+            }
+            else
+            {
+                DisableKeyword(keyword.name);
+            }
+        }
+
+        public bool IsKeywordEnabled(LocalKeyword keyword)
+        {
+            return IsKeywordEnabled(keyword.name);
+        }
+    }
+}

@@ -1,0 +1,32 @@
+// Stand-in for UnityEngine.EventSystems' UIBehaviour (Unity UI), written for this project's scripts.
+namespace UnityEngine.EventSystems
+{
+    // The engine calls these messages by name; UI classes override them.
+    public abstract class UIBehaviour : MonoBehaviour
+    {
+        protected virtual void Awake()
+        {
+        }
+
+        protected virtual void OnEnable()
+        {
+        }
+
+        protected virtual void Start()
+        {
+        }
+
+        protected virtual void OnDisable()
+        {
+        }
+
+        protected virtual void OnDestroy()
+        {
+        }
+
+        public bool IsDestroyed()
+        {
+            return this == null;
+        }
+    }
+}

@@ -1,0 +1,15 @@
+// Stand-in for UnityEngine's UIVertex (Unity UI), written for this project's scripts.
+namespace UnityEngine
+{
+    public struct UIVertex
+    {
+        public Vector3 position;
+        public Vector3 normal;
+        public Vector4 tangent;
+        public Color32 color;
+        public Vector4 uv0;
+        public Vector4 uv1;
+        public Vector4 uv2;
+        public Vector4 uv3;
+    }
+}
