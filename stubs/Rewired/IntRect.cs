@@ -2,22 +2,10 @@
 namespace Rewired.Utils.Classes.Data
 {
     /// <summary>
-    /// A rectangle in whole pixels.
+    /// A rectangle in whole pixels; the scripts only hold one as a field.
     /// </summary>
     [System.Serializable]
     public struct IntRect
     {
-        public int xMin;
-        public int yMin;
-        public int width;
-        public int height;
-
-        public IntRect(int xMin, int yMin, int width, int height)
-        {
-            this.xMin = xMin;
-            this.yMin = yMin;
-            this.width = width;
-            this.height = height;
-        }
     }
 }

@@ -1,5 +1,4 @@
 // Stand-in for UnityEngine.SceneManagement's Scene and LoadSceneMode (Unity scenes), written for this project's scripts.
-
 namespace UnityEngine.SceneManagement
 {
     public enum LoadSceneMode
