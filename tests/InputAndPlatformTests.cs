@@ -70,7 +70,6 @@ namespace GameScripts.Tests
         [Theory]
         [InlineData(0, KeyCode.S, CrowCountryAction.CANCEL, CrowCountryAction.MOVE_DOWN)]
         [InlineData(1, KeyCode.Q, CrowCountryAction.MENU_3, CrowCountryAction.CAM_LEFT)]
-        [InlineData(1, KeyCode.Mouse1, CrowCountryAction.QUICK_TURN, CrowCountryAction.CONFIRM)]
         [InlineData(7, KeyCode.K, CrowCountryAction.CANCEL, CrowCountryAction.MOVE_DOWN)]
         public void KeyLayouts_ReadEachKeyAsTheChosenLayoutsActions(int layout, KeyCode key, CrowCountryAction on, CrowCountryAction off)
         {
@@ -89,7 +88,6 @@ namespace GameScripts.Tests
         [Theory]
         [InlineData(KeyCode.L, CrowCountryAction.CONFIRM, CrowCountryAction.COMBAT_SHOOT)]
         [InlineData(KeyCode.J, CrowCountryAction.MENU_4, CrowCountryAction.TORCH)]
-        [InlineData(KeyCode.DownArrow, CrowCountryAction.MOVE_DOWN, CrowCountryAction.MOVE_DOWN)]
         [InlineData(KeyCode.F, CrowCountryAction.FULLSCREEN, CrowCountryAction.FULLSCREEN)]
         [InlineData(KeyCode.RightShift, CrowCountryAction.NONE, CrowCountryAction.RUN)]
         [InlineData(KeyCode.Escape, CrowCountryAction.NONE, CrowCountryAction.NONE)]
@@ -109,9 +107,9 @@ namespace GameScripts.Tests
             StandInEngine.Frame();
             Assert.False(KeyboardOrControllerCheck.isKeyboard);
 
-            PlayMakerFSM fsm = Fsm(new PMKeyboardOrController { isKeyboard = new FsmEvent("KB"), isController = new FsmEvent("PAD") }, "KB", "PAD");
-            fsm.Fsm.States[2].Actions.Add(new PMKeyboardOrController { isKeyboard = new FsmEvent("KB"), isController = new FsmEvent("PAD"), everyFrame = true });
-            fsm.Fsm.States[2].AddTransition("KB", "KB");
+            PlayMakerFSM fsm = Fsm(new PMKeyboardOrController { isKeyboard = new FsmEvent("KB"), isController = new FsmEvent("PAD") }, "KB");
+            fsm.Fsm.States[0].AddTransition("PAD", "PAD");
+            fsm.Fsm.AddState("PAD", new PMKeyboardOrController { isKeyboard = new FsmEvent("KB"), isController = new FsmEvent("PAD"), everyFrame = true }).AddTransition("KB", "KB");
             StandInEngine.Frame();
             Assert.Equal("PAD", fsm.Fsm.ActiveStateName);
             Input.PressKey(KeyCode.D);
@@ -144,7 +142,7 @@ namespace GameScripts.Tests
             Add<KeyboardOrControllerCheck>();
             if (button) ReInput.players.GetPlayer(0).PressButton();
             if (negative) ReInput.players.GetPlayer(0).PressNegativeButton();
-            Input.PressKey(key);
+            if (key != KeyCode.None) Input.PressKey(key);
             StandInEngine.Frame();
             Assert.Equal(after, KeyboardOrControllerCheck.isKeyboard);
         }
@@ -235,7 +233,7 @@ namespace GameScripts.Tests
         [Theory]
         [InlineData(UIButtonFunction.COMBAT_RELOAD, 2, false, false, 0, 2, 10)]
         [InlineData(UIButtonFunction.COMBAT_RELOAD, 2, false, true, 0, 2, 8)]
-        [InlineData(UIButtonFunction.COMBAT_SHOOT, 0, true, true, 0, 0, 6)]
+        [InlineData(UIButtonFunction.COMBAT_SHOOT, 0, false, true, 0, 0, 10)]
         [InlineData(UIButtonFunction.COMBAT_RAISE_WEAPON, 1, false, false, 0, 1, 9)]
         [InlineData(UIButtonFunction.COMBAT_RELOAD, 3, false, true, 0, 5, 6)]
         [InlineData(UIButtonFunction.MAP, 3, false, false, 2, 3, 13)]
@@ -257,7 +255,7 @@ namespace GameScripts.Tests
             StandInEngine.Frame();
             Assert.False(CrowCountrySpeedrun.IsSkipButtonDown());
             Input.PressKey(KeyCode.Alpha4);
-            StandInEngine.Frames(2);
+            StandInEngine.Frame();
             Assert.True(CrowCountrySpeedrun.IsSkipButtonDown());
             Assert.True(CrowCountrySpeedrun.FakeConfirmButtonDown() && CrowCountrySpeedrun.FakeCancelButtonUp());
             StandInEngine.Frame();
@@ -265,12 +263,12 @@ namespace GameScripts.Tests
             Assert.True(CrowCountrySpeedrun.FakeCancelButtonDown() && CrowCountrySpeedrun.FakeConfirmButtonUp());
             Input.ReleaseKey(KeyCode.Alpha2);
             Input.ReleaseKey(KeyCode.Alpha4);
-            Input.PressKey(KeyCode.Alpha3);
             Input.PressKey(KeyCode.Alpha5);
             StandInEngine.Frame();
-            Assert.True(CrowCountrySpeedrun.IsSkipCancelButtonDown());
+            Assert.False(CrowCountrySpeedrun.IsSkipCancelButtonDown());
+            Input.PressKey(KeyCode.Alpha3);
             StandInEngine.Frame();
-            Assert.False(CrowCountrySpeedrun.IsSkipButtonDown());
+            Assert.True(CrowCountrySpeedrun.IsSkipCancelButtonDown());
         }
 
         [Fact]

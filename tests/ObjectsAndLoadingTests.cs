@@ -183,18 +183,21 @@ namespace GameScripts.Tests
             cc.character.AddComponent<AudioSource>().outputAudioMixerGroup = new AudioMixer().AddGroup("SFX");
             cc.resetters = new List<AbstractResetter>();
             Addressables.Register("CharacterCameraPrefab", prefab);
+            var instances = new List<object>();
             for (int i = 0; i < 2; i++)
             {
                 Inactive<MaraLoader>("Level", out var level).mixer = mixer;
                 level.SetActive(true);
+                instances.Add(typeof(MaraLoader).GetField("_maraInstance", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null));
             }
-            var mara = (CharacterAndCamera)typeof(MaraLoader).GetField("_maraInstance", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            var mara = (CharacterAndCamera)instances[0];
             var start = new GameObject("Start");
             start.transform.position = new Vector3(1, 2, 3);
             Add<PlayMakerFSM>("Level FSM").Fsm.AddState("Place", new PMActivateMara { startPoint = start, rotationCharacter = 90f, rotationCamera = 180f });
             StandInEngine.Frame();
 
             Assert.Equal(1, Addressables.ReferenceCount("CharacterCameraPrefab"));
+            Assert.Same(mara, instances[1]);
             Assert.NotSame(cc, mara);
             Assert.True(mara.gameObject.activeSelf);
             Assert.Same(sfx, mara.character.GetComponent<AudioSource>().outputAudioMixerGroup);
