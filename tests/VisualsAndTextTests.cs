@@ -359,6 +359,7 @@ public class VisualsAndTextTests : EngineTest
         Assert.Equal(new byte[] { 191, 63, 0, 0 }, Alphas(wtext));
         StandInEngine.Frames(250, 0.125f);
         Assert.All(Alphas(text).Concat(Alphas(wtext)), a => Assert.Equal(255, a));
+        Assert.Equal(1f, text.alpha);
     }
 
     [Fact]
