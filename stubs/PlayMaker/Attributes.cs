@@ -15,7 +15,6 @@ namespace HutongGames.PlayMaker
 
     public enum UIHint
     {
-        None,
         Variable
     }
 
@@ -24,10 +23,7 @@ namespace HutongGames.PlayMaker
     {
         public ActionCategoryAttribute(ActionCategory category)
         {
-            Category = category;
         }
-
-        public ActionCategory Category { get; private set; }
     }
 
     [AttributeUsage(AttributeTargets.All)]
@@ -35,10 +31,7 @@ namespace HutongGames.PlayMaker
     {
         public TooltipAttribute(string text)
         {
-            Text = text;
         }
-
-        public string Text { get; private set; }
     }
 
     [AttributeUsage(AttributeTargets.Field)]
@@ -51,10 +44,7 @@ namespace HutongGames.PlayMaker
     {
         public UIHintAttribute(UIHint hint)
         {
-            Hint = hint;
         }
-
-        public UIHint Hint { get; private set; }
     }
 
     [AttributeUsage(AttributeTargets.Field)]
@@ -62,12 +52,6 @@ namespace HutongGames.PlayMaker
     {
         public HasFloatSliderAttribute(float minValue, float maxValue)
         {
-            MinValue = minValue;
-            MaxValue = maxValue;
         }
-
-        public float MinValue { get; private set; }
-
-        public float MaxValue { get; private set; }
     }
 }

@@ -65,7 +65,7 @@ namespace HutongGames.PlayMaker
         // in order and returns it; the first state added is the start state unless StartState is set.
         public FsmState AddState(string name, params FsmStateAction[] actions)
         {
-            FsmState state = new FsmState(this, name);
+            FsmState state = new FsmState(name);
             state.Actions.AddRange(actions);
             _states.Add(state);
             _stateArray = _states.ToArray();

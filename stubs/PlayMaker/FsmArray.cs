@@ -11,8 +11,6 @@ namespace HutongGames.PlayMaker
     {
         private object[] _values = new object[0];
 
-        public FsmArray() { }
-
         public FsmArray(string name) : base(name) { }
 
         public VariableType ElementType { get; set; } = VariableType.Unknown;

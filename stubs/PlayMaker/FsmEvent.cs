@@ -12,11 +12,6 @@ namespace HutongGames.PlayMaker
         public static FsmEvent Finished { get; } = new FsmEvent("FINISHED");
 
         public string Name { get; set; }
-
-        public override string ToString()
-        {
-            return Name;
-        }
     }
 
     public enum OwnerDefaultOption

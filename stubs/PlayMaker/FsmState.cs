@@ -10,16 +10,13 @@ namespace HutongGames.PlayMaker
 
         internal bool finishedSent;
 
-        internal FsmState(Fsm fsm, string name)
+        internal FsmState(string name)
         {
-            Fsm = fsm;
             Name = name;
             Actions = new List<FsmStateAction>();
         }
 
         public string Name { get; set; }
-
-        public Fsm Fsm { get; private set; }
 
         public List<FsmStateAction> Actions { get; private set; }
 

@@ -1,6 +1,4 @@
 // Stand-in for PlayMaker's FsmStateAction, the base of FSM actions (HutongGames.PlayMaker), written for this project's scripts.
-using UnityEngine;
-
 namespace HutongGames.PlayMaker
 {
     /// <summary>
@@ -15,11 +13,6 @@ namespace HutongGames.PlayMaker
         public Fsm Fsm { get; internal set; }
 
         public FsmState State { get; internal set; }
-
-        public GameObject Owner
-        {
-            get { return Fsm == null ? null : Fsm.GameObject; }
-        }
 
         public bool Active { get; internal set; }
 

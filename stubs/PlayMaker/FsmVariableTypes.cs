@@ -1,4 +1,4 @@
-// Stand-in for PlayMaker's variable types FsmBool, FsmInt, FsmFloat, FsmString, FsmGameObject, FsmVector3, FsmQuaternion (HutongGames.PlayMaker), written for this project's scripts.
+// Stand-in for PlayMaker's variable types FsmBool, FsmInt, FsmFloat, FsmString, FsmGameObject, FsmVector3 (HutongGames.PlayMaker), written for this project's scripts.
 using System;
 using System.Globalization;
 using UnityEngine;
@@ -163,32 +163,6 @@ namespace HutongGames.PlayMaker
         public static implicit operator FsmVector3(Vector3 value)
         {
             return new FsmVector3(value);
-        }
-    }
-
-    /// <summary>Field type of SetRotation's quaternion (not held in FsmVariables here).</summary>
-    public class FsmQuaternion : NamedVariable
-    {
-        public FsmQuaternion() { }
-
-        public FsmQuaternion(string name) : base(name) { }
-
-        public Quaternion Value { get; set; } = Quaternion.identity;
-
-        public override VariableType VariableType
-        {
-            get { return VariableType.Quaternion; }
-        }
-
-        public override object RawValue
-        {
-            get { return Value; }
-            set { Value = value == null ? Quaternion.identity : (Quaternion)value; }
-        }
-
-        public static implicit operator FsmQuaternion(Quaternion value)
-        {
-            return new FsmQuaternion { Value = value };
         }
     }
 }

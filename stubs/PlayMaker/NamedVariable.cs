@@ -43,11 +43,5 @@ namespace HutongGames.PlayMaker
         public abstract VariableType VariableType { get; }
 
         public abstract object RawValue { get; set; }
-
-        public override string ToString()
-        {
-            object value = RawValue;
-            return value == null ? "None" : value.ToString();
-        }
     }
 }

@@ -37,12 +37,6 @@ public class PlayMakerFSM : MonoBehaviour
         get { return _fsm; }
     }
 
-    public string FsmName
-    {
-        get { return _fsm.Name; }
-        set { _fsm.Name = value; }
-    }
-
     public void SendEvent(string eventName)
     {
         _fsm.Event(eventName);

@@ -12,14 +12,6 @@ namespace HutongGames.PlayMaker.Actions
         public bool everyFrame;
         public bool notForLoc;
 
-        public override void Reset()
-        {
-            stringVariable = null;
-            stringValue = null;
-            everyFrame = false;
-            notForLoc = false;
-        }
-
         public override void OnEnter()
         {
             DoSetStringValue();

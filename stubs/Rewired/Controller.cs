@@ -6,12 +6,11 @@ namespace Rewired
     /// </summary>
     public class Controller
     {
-        internal Controller(int id, string name, ControllerType type, string hardwareName)
+        internal Controller(int id, string name, ControllerType type)
         {
             this.id = id;
             this.name = name;
             this.type = type;
-            this.hardwareName = hardwareName;
         }
 
         public int id { get; }
@@ -19,14 +18,12 @@ namespace Rewired
         public string name { get; }
 
         public ControllerType type { get; }
-
-        public string hardwareName { get; }
     }
 
     public class Joystick : Controller
     {
         internal Joystick(int id, string name)
-            : base(id, name, ControllerType.Joystick, name)
+            : base(id, name, ControllerType.Joystick)
         {
         }
     }

@@ -2,21 +2,9 @@
 namespace Rewired
 {
     /// <summary>
-    /// Sent with ReInput.ControllerConnectedEvent and ControllerDisconnectedEvent.
+    /// Sent with ReInput.ControllerConnectedEvent.
     /// </summary>
     public class ControllerStatusChangedEventArgs
     {
-        public ControllerStatusChangedEventArgs(string name, int controllerId, ControllerType controllerType)
-        {
-            this.name = name;
-            this.controllerId = controllerId;
-            this.controllerType = controllerType;
-        }
-
-        public string name { get; }
-
-        public int controllerId { get; }
-
-        public ControllerType controllerType { get; }
     }
 }

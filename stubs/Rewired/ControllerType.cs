@@ -3,9 +3,6 @@ namespace Rewired
 {
     public enum ControllerType
     {
-        Keyboard,
-        Mouse,
-        Joystick,
-        Custom
+        Joystick
     }
 }

@@ -11,13 +11,10 @@ namespace Rewired
         private int _buttonDownFrame = -1;
         private int _negativeButtonDownFrame = -1;
 
-        internal Player(int id)
+        internal Player()
         {
-            this.id = id;
             controllers = new PlayerControllerHelper();
         }
-
-        public int id { get; }
 
         public PlayerControllerHelper controllers { get; }
 
@@ -63,32 +60,6 @@ namespace Rewired
 
             public MapHelper maps { get; }
 
-            public int joystickCount
-            {
-                get { return joysticks.Count; }
-            }
-
-            public IList<Joystick> Joysticks
-            {
-                get { return joysticks.AsReadOnly(); }
-            }
-
-            private List<Joystick> joysticks
-            {
-                get
-                {
-                    var list = new List<Joystick>();
-                    foreach (Controller controller in _controllers)
-                    {
-                        if (controller is Joystick joystick)
-                        {
-                            list.Add(joystick);
-                        }
-                    }
-                    return list;
-                }
-            }
-
             public bool ContainsController(Controller controller)
             {
                 return controller != null && _controllers.Contains(controller);
@@ -99,14 +70,6 @@ namespace Rewired
                 if (!_controllers.Contains(controller))
                 {
                     _controllers.Add(controller);
-                }
-            }
-
-            internal void Remove(Controller controller)
-            {
-                if (_controllers.Remove(controller))
-                {
-                    maps.Forget(controller.type, controller.id);
                 }
             }
 
@@ -171,11 +134,6 @@ namespace Rewired
                         return maps.ToArray();
                     }
                     return new string[0];
-                }
-
-                internal void Forget(ControllerType controllerType, int controllerId)
-                {
-                    _loaded.Remove((controllerType, controllerId));
                 }
             }
         }

@@ -24,8 +24,6 @@ namespace Rewired
 
         public static event Action<ControllerStatusChangedEventArgs> ControllerConnectedEvent;
 
-        public static event Action<ControllerStatusChangedEventArgs> ControllerDisconnectedEvent;
-
         public static PlayerHelper players
         {
             get { return _players; }
@@ -42,22 +40,8 @@ namespace Rewired
             var joystick = new Joystick(_nextJoystickId++, name);
             _controllers.joysticks.Add(joystick);
             _players.GetPlayer(0).controllers.Add(joystick);
-            ControllerConnectedEvent?.Invoke(new ControllerStatusChangedEventArgs(name, joystick.id, ControllerType.Joystick));
+            ControllerConnectedEvent?.Invoke(new ControllerStatusChangedEventArgs());
             return joystick;
-        }
-
-        // stand-in only: unplugs a joystick (its player drops it with its maps) and raises ControllerDisconnectedEvent.
-        public static void DisconnectJoystick(Joystick joystick)
-        {
-            if (joystick == null || !_controllers.joysticks.Remove(joystick))
-            {
-                return;
-            }
-            foreach (Player player in _players.created)
-            {
-                player.controllers.Remove(joystick);
-            }
-            ControllerDisconnectedEvent?.Invoke(new ControllerStatusChangedEventArgs(joystick.name, joystick.id, ControllerType.Joystick));
         }
 
         private static void Reset()
@@ -66,7 +50,6 @@ namespace Rewired
             _controllers = new ControllerHelper();
             _nextJoystickId = 0;
             ControllerConnectedEvent = null;
-            ControllerDisconnectedEvent = null;
         }
 
         /// <summary>
@@ -80,20 +63,6 @@ namespace Rewired
             {
             }
 
-            internal IEnumerable<Player> created
-            {
-                get
-                {
-                    foreach (Player player in _players)
-                    {
-                        if (player != null)
-                        {
-                            yield return player;
-                        }
-                    }
-                }
-            }
-
             /// <summary>
             /// The player with this id, or null when there is no such player.
             /// </summary>
@@ -105,7 +74,7 @@ namespace Rewired
                 }
                 if (_players[playerId] == null)
                 {
-                    _players[playerId] = new Player(playerId);
+                    _players[playerId] = new Player();
                 }
                 return _players[playerId];
             }

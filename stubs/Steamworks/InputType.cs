@@ -4,19 +4,9 @@ namespace Steamworks
     public enum InputType
     {
         Unknown,
-        SteamController,
-        XBox360Controller,
         XBoxOneController,
-        GenericGamepad,
         PS4Controller,
-        AppleMFiController,
-        AndroidController,
-        SwitchJoyConPair,
-        SwitchJoyConSingle,
-        SwitchProController,
-        MobileTouch,
         PS3Controller,
-        PS5Controller,
-        SteamDeckController
+        PS5Controller
     }
 }

@@ -21,11 +21,9 @@ namespace Steamworks
 
         public static bool IsLoggedOn { get; private set; }
 
-        public static uint AppId { get; private set; }
-
         /// <summary>
-        /// Starts the client for the app. Throws when it is already started. asyncCallbacks is
-        /// not used: callbacks are delivered by RunCallbacks.
+        /// Starts the client for the app (appid is not kept). Throws when it is already started.
+        /// asyncCallbacks is not used: callbacks are delivered by RunCallbacks.
         /// </summary>
         public static void Init(uint appid, bool asyncCallbacks = true)
         {
@@ -33,7 +31,6 @@ namespace Steamworks
             {
                 throw new Exception("Calling SteamClient.Init but is already initialized");
             }
-            AppId = appid;
             IsValid = true;
             IsLoggedOn = true;
         }
@@ -70,7 +67,6 @@ namespace Steamworks
         {
             IsValid = false;
             IsLoggedOn = false;
-            AppId = 0;
             _pending.Clear();
         }
     }

@@ -96,12 +96,6 @@ namespace TMPro
             return string.IsNullOrEmpty(_text) ? "" : RichTextTag.Replace(_text, "");
         }
 
-        /// <summary>Lays the text out again now, recolouring every quad from color.</summary>
-        public void ForceMeshUpdate()
-        {
-            Layout();
-        }
-
         /// <summary>Pushes the edited meshInfo: the graphic's mesh is rebuilt from it in the next camera step.</summary>
         public void UpdateVertexData(TMP_VertexDataUpdateFlags flags)
         {
@@ -166,7 +160,6 @@ namespace TMPro
                 }
                 x += width + _characterSpacing;
             }
-            _textInfo.characterCount = parsed.Length;
             _textInfo.characterInfo = characters;
             _textInfo.meshInfo[0].vertices = vertices;
             _textInfo.meshInfo[0].colors32 = colors;

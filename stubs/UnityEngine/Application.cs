@@ -60,14 +60,6 @@ namespace UnityEngine
 
         public static int targetFrameRate { get; set; } = -1;
 
-        // stand-in only: the last URL given to OpenURL.
-        public static string lastOpenedURL { get; private set; }
-
-        public static void OpenURL(string url)
-        {
-            lastOpenedURL = url;
-        }
-
         internal static void RaiseLog(string condition, string stackTrace, LogType type)
         {
             LogCallback handlers = logMessageReceived;
@@ -90,7 +82,6 @@ namespace UnityEngine
             _persistentDataPath = null;
             _streamingAssetsPath = null;
             targetFrameRate = -1;
-            lastOpenedURL = null;
         }
     }
 }

@@ -17,6 +17,5 @@ namespace UnityEngine
     {
         None = 0,
         Locked = 1,
-        Confined = 2,
     }
 }

@@ -30,11 +30,6 @@ namespace UnityEngine
             Write(LogType.Error, Text(message), "");
         }
 
-        public static void LogError(object message, Object context)
-        {
-            LogError(message);
-        }
-
         public static void LogException(Exception exception)
         {
             Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message, exception.StackTrace ?? "");
@@ -46,15 +41,7 @@ namespace UnityEngine
         }
 
         // Lines are drawn in the editor's scene view only: nothing to do here.
-        public static void DrawLine(Vector3 start, Vector3 end)
-        {
-        }
-
         public static void DrawLine(Vector3 start, Vector3 end, Color color)
-        {
-        }
-
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration)
         {
         }
 

@@ -17,10 +17,6 @@ namespace UnityEngine
         private bool _activeSelf = true;
         private string _tag = "Untagged";
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name) : this(name, Type.EmptyTypes)
         {
         }
@@ -109,12 +105,10 @@ namespace UnityEngine
             }
             foreach (RequireComponent require in componentType.GetCustomAttributes(typeof(RequireComponent), true))
             {
-                foreach (Type needed in new[] { require.m_Type0, require.m_Type1, require.m_Type2 })
+                Type needed = require.m_Type0;
+                if (needed != null && !needed.IsAbstract && GetComponent(needed) is null)
                 {
-                    if (needed != null && !needed.IsAbstract && GetComponent(needed) is null)
-                    {
-                        AddComponent(needed);
-                    }
+                    AddComponent(needed);
                 }
             }
             Component component = Create(componentType);
@@ -192,13 +186,6 @@ namespace UnityEngine
             List<T> found = new List<T>();
             Collect(this, false, found, true);
             return found.ToArray();
-        }
-
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            List<T> found = new List<T>();
-            Collect(this, includeInactive, found, false, 1);
-            return found.Count > 0 ? found[0] : default(T);
         }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)

@@ -27,17 +27,10 @@ namespace UnityEngine
             return _up.Contains(key);
         }
 
-        public static bool anyKey
-        {
-            get { return _held.Count > 0; }
-        }
-
         public static bool anyKeyDown
         {
             get { return _down.Count > 0; }
         }
-
-        public static Vector3 mousePosition { get; set; } // stand-in only: the setter
 
         // stand-in only: the key reads as down from the next frame.
         public static void PressKey(KeyCode key)
@@ -78,7 +71,6 @@ namespace UnityEngine
             _down.Clear();
             _up.Clear();
             _queued.Clear();
-            mousePosition = Vector3.zero;
         }
     }
 }

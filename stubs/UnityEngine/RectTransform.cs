@@ -18,12 +18,6 @@ namespace UnityEngine
             set { _sizeDelta = value; MarkChanged(); }
         }
 
-        public Vector2 pivot
-        {
-            get { return _pivot; }
-            set { _pivot = value; MarkChanged(); }
-        }
-
         // The rectangle in local space, placed around the pivot.
         public Rect rect
         {

@@ -20,12 +20,6 @@ namespace UnityEngine
             set { _resolutions = (Resolution[])value.Clone(); } // stand-in only: the setter
         }
 
-        public static bool fullScreen
-        {
-            get { return fullScreenMode != FullScreenMode.Windowed; }
-            set { fullScreenMode = value ? FullScreenMode.FullScreenWindow : FullScreenMode.Windowed; }
-        }
-
         static Screen()
         {
             Reset();
@@ -36,11 +30,6 @@ namespace UnityEngine
             Screen.width = width;
             Screen.height = height;
             fullScreenMode = fullscreenMode;
-        }
-
-        public static void SetResolution(int width, int height, bool fullscreen)
-        {
-            SetResolution(width, height, fullscreen ? FullScreenMode.FullScreenWindow : FullScreenMode.Windowed);
         }
 
         internal static void Reset()

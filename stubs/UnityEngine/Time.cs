@@ -7,9 +7,7 @@ namespace UnityEngine
         private static double _time;
 
         public static float deltaTime { get; private set; } = DefaultDelta;
-        public static float unscaledDeltaTime { get; private set; } = DefaultDelta;
         public static int frameCount { get; private set; }
-        public static float timeScale { get; set; } = 1f;
 
         // Scaled time at the start of this frame.
         public static float time
@@ -25,8 +23,7 @@ namespace UnityEngine
         internal static void BeginFrame(float delta)
         {
             frameCount++;
-            unscaledDeltaTime = delta;
-            deltaTime = delta * timeScale;
+            deltaTime = delta;
             _time += deltaTime;
         }
 
@@ -34,9 +31,7 @@ namespace UnityEngine
         {
             _time = 0;
             frameCount = 0;
-            timeScale = 1f;
             deltaTime = DefaultDelta;
-            unscaledDeltaTime = DefaultDelta;
         }
     }
 }

@@ -1,10 +1,9 @@
 // Stand-in for UnityEngine's Transform (Unity engine core), written for this project's scripts.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Vector3 _localPosition = Vector3.zero;
         internal Quaternion _localRotation = Quaternion.identity;
@@ -55,16 +54,6 @@ namespace UnityEngine
             get { return rotation * Vector3.forward; }
         }
 
-        public Vector3 right
-        {
-            get { return rotation * Vector3.right; }
-        }
-
-        public Vector3 up
-        {
-            get { return rotation * Vector3.up; }
-        }
-
         public Transform parent
         {
             get { return _parent; }
@@ -82,21 +71,6 @@ namespace UnityEngine
                 }
                 return t;
             }
-        }
-
-        public int childCount
-        {
-            get { return _children.Count; }
-        }
-
-        public Transform GetChild(int index)
-        {
-            return _children[index];
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return _children.ToArray().GetEnumerator();
         }
 
         public void SetParent(Transform parent)
@@ -164,37 +138,16 @@ namespace UnityEngine
             }
         }
 
-        public void LookAt(Transform target)
-        {
-            LookAt(target.position, Vector3.up);
-        }
-
         public Vector3 TransformPoint(Vector3 position)
         {
             Vector3 inParent = _localPosition + _localRotation * Vector3.Scale(_localScale, position);
             return _parent is null ? inParent : _parent.TransformPoint(inParent);
         }
 
-        public Vector3 TransformPoint(float x, float y, float z)
-        {
-            return TransformPoint(new Vector3(x, y, z));
-        }
-
         public Vector3 InverseTransformPoint(Vector3 position)
         {
             Vector3 inParent = _parent is null ? position : _parent.InverseTransformPoint(position);
             return Divide(Quaternion.Inverse(_localRotation) * (inParent - _localPosition), _localScale);
-        }
-
-        public Vector3 InverseTransformPoint(float x, float y, float z)
-        {
-            return InverseTransformPoint(new Vector3(x, y, z));
-        }
-
-        public Vector3 TransformVector(Vector3 vector)
-        {
-            Vector3 inParent = _localRotation * Vector3.Scale(_localScale, vector);
-            return _parent is null ? inParent : _parent.TransformVector(inParent);
         }
 
         public Vector3 InverseTransformVector(Vector3 vector)

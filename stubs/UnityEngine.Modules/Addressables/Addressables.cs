@@ -37,18 +37,10 @@ namespace UnityEngine.AddressableAssets
             else
             {
                 _assets.TryGetValue(k, out Object asset);
-                load = new AddressableOperation(k, asset);
+                load = new AddressableOperation(asset);
                 _loads[k] = load;
             }
             return new AsyncOperationHandle<TObject>(load);
-        }
-
-        public static void Release<TObject>(AsyncOperationHandle<TObject> handle)
-        {
-            if (handle.IsValid())
-            {
-                handle.operation.ReferenceCount--;
-            }
         }
 
         // stand-in only: the asset that loading key gives.
@@ -57,7 +49,7 @@ namespace UnityEngine.AddressableAssets
             _assets[key] = asset;
         }
 
-        // stand-in only: how many times the load of key is held (loads + acquires - releases).
+        // stand-in only: how many times the load of key is held (loads + acquires).
         public static int ReferenceCount(string key)
         {
             return _loads.TryGetValue(key, out AddressableOperation load) ? load.ReferenceCount : 0;

@@ -9,10 +9,5 @@ namespace UnityEngine.AddressableAssets
         }
 
         public string AssetGUID { get; }
-
-        public object RuntimeKey
-        {
-            get { return AssetGUID; }
-        }
     }
 }

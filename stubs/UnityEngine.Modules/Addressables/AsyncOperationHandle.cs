@@ -1,16 +1,9 @@
-// Stand-in for UnityEngine.ResourceManagement.AsyncOperations' AsyncOperationHandle<TObject> and AsyncOperationStatus (Unity Addressables), written for this project's scripts.
+// Stand-in for UnityEngine.ResourceManagement.AsyncOperations' AsyncOperationHandle<TObject> (Unity Addressables), written for this project's scripts.
 using System;
 using System.Collections.Generic;
 
 namespace UnityEngine.ResourceManagement.AsyncOperations
 {
-    public enum AsyncOperationStatus
-    {
-        None = 0,
-        Succeeded = 1,
-        Failed = 2
-    }
-
     // A value type over a shared load: default(...) is not valid.
     public struct AsyncOperationHandle<TObject>
     {
@@ -24,11 +17,6 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
         public bool IsDone
         {
             get { return Live().IsDone; }
-        }
-
-        public AsyncOperationStatus Status
-        {
-            get { return Live().Status; }
         }
 
         public TObject Result
@@ -78,18 +66,15 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
         private readonly List<KeyValuePair<Delegate, Action>> _completed = new List<KeyValuePair<Delegate, Action>>();
         private readonly Object _asset;
 
-        public AddressableOperation(string key, Object asset)
+        public AddressableOperation(Object asset)
         {
-            Key = key;
             _asset = asset;
             ReferenceCount = 1;
             ModuleFrame.Later(Complete);
         }
 
-        public string Key { get; }
         public int ReferenceCount { get; set; }
         public bool IsDone { get; private set; }
-        public AsyncOperationStatus Status { get; private set; }
         public object Result { get; private set; }
 
         public void Complete()
@@ -100,7 +85,6 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
             }
             IsDone = true;
             Result = _asset;
-            Status = _asset != null ? AsyncOperationStatus.Succeeded : AsyncOperationStatus.Failed;
             KeyValuePair<Delegate, Action>[] handlers = _completed.ToArray();
             _completed.Clear();
             foreach (KeyValuePair<Delegate, Action> handler in handlers)

@@ -3,28 +3,14 @@ namespace UnityEngine
 {
     public class AudioClip : Object
     {
-        // stand-in only: a blank placeholder clip of no length.
-        public AudioClip()
-        {
-        }
-
-        public int samples { get; private set; }
-        public int channels { get; private set; }
-        public int frequency { get; private set; }
-
         // In seconds.
-        public float length
-        {
-            get { return frequency > 0 ? (float)samples / frequency : 0f; }
-        }
+        public float length { get; private set; }
 
         public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
         {
             AudioClip clip = new AudioClip();
             clip.name = name;
-            clip.samples = lengthSamples;
-            clip.channels = channels;
-            clip.frequency = frequency;
+            clip.length = frequency > 0 ? (float)lengthSamples / frequency : 0f;
             return clip;
         }
     }

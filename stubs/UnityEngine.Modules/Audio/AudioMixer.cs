@@ -26,7 +26,6 @@ namespace UnityEngine.Audio
         {
             AudioMixerGroup group = new AudioMixerGroup();
             group.name = name;
-            group.audioMixer = this;
             group.path = parent == null ? name : parent.path + "/" + name;
             _groups.Add(group);
             return group;
@@ -35,8 +34,6 @@ namespace UnityEngine.Audio
 
     public class AudioMixerGroup : Object
     {
-        public AudioMixer audioMixer { get; internal set; }
-
         internal string path = "";
     }
 }

@@ -12,7 +12,6 @@ namespace UnityEngine
         public AudioClip clip { get; set; }
         public float pitch { get; set; } = 1f;
         public float volume { get; set; } = 1f;
-        public bool loop { get; set; }
         public bool playOnAwake { get; set; } = true;
         public AudioMixerGroup outputAudioMixerGroup { get; set; }
 
@@ -25,7 +24,7 @@ namespace UnityEngine
                 {
                     return false;
                 }
-                bool main = _playing && (loop || Time.time < _playEnd);
+                bool main = _playing && Time.time < _playEnd;
                 return main || Time.time < _oneShotEnd;
             }
         }
@@ -53,12 +52,6 @@ namespace UnityEngine
             }
         }
 
-        public void Stop()
-        {
-            _playing = false;
-            _oneShotEnd = float.NegativeInfinity;
-        }
-
         private void OnEnable()
         {
             if (playOnAwake)
@@ -69,7 +62,8 @@ namespace UnityEngine
 
         private void OnDisable()
         {
-            Stop();
+            _playing = false;
+            _oneShotEnd = float.NegativeInfinity;
         }
     }
 }

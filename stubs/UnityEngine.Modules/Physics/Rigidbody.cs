@@ -3,10 +3,7 @@ namespace UnityEngine
 {
     public enum ForceMode
     {
-        Force = 0,
-        Impulse = 1,
-        VelocityChange = 2,
-        Acceleration = 5
+        Impulse = 1
     }
 
     // Sent with OnCollisionEnter by the engine's part.
@@ -16,38 +13,26 @@ namespace UnityEngine
 
     public class Rigidbody : Component
     {
-        public float mass { get; set; } = 1f;
         public Vector3 velocity { get; set; }
         public Vector3 angularVelocity { get; set; }
 
-        // Force and Acceleration act over one frame (Time.deltaTime); Force and Impulse are divided by the mass.
-        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
+        // An impulse changes the velocity at once (the body's mass is 1).
+        public void AddForce(Vector3 force, ForceMode mode)
         {
-            switch (mode)
+            if (mode == ForceMode.Impulse)
             {
-                case ForceMode.Force:
-                    velocity += force * (Time.deltaTime / mass);
-                    break;
-                case ForceMode.Acceleration:
-                    velocity += force * Time.deltaTime;
-                    break;
-                case ForceMode.Impulse:
-                    velocity += force / mass;
-                    break;
-                case ForceMode.VelocityChange:
-                    velocity += force;
-                    break;
+                velocity += force;
             }
         }
 
         // The force is given in the body's own axes.
-        public void AddRelativeForce(Vector3 force, ForceMode mode = ForceMode.Force)
+        public void AddRelativeForce(Vector3 force, ForceMode mode)
         {
             AddForce(transform.rotation * force, mode);
         }
 
         // Pushes away from the centre (lowered by upwardsModifier), weaker with distance, none beyond the radius (0 = no limit).
-        public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier = 0f, ForceMode mode = ForceMode.Force)
+        public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier, ForceMode mode)
         {
             Vector3 centre = explosionPosition - Vector3.up * upwardsModifier;
             Vector3 offset = transform.position - centre;

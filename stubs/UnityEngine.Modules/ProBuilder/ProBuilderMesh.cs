@@ -12,11 +12,6 @@ namespace UnityEngine.ProBuilder
         private List<Face> _faces = new List<Face>();
         private List<Vector4> _uvs = new List<Vector4>();
 
-        public IList<Vector3> positions
-        {
-            get { return _positions.AsReadOnly(); }
-        }
-
         public IList<Face> faces
         {
             get { return _faces.AsReadOnly(); }

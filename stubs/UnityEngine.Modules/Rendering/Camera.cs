@@ -7,10 +7,7 @@ namespace UnityEngine
     [System.Flags]
     public enum DepthTextureMode
     {
-        None = 0,
-        Depth = 1,
-        DepthNormals = 2,
-        MotionVectors = 4
+        None = 0
     }
 
     // Nothing is drawn: each frame's camera step sends OnPreCull, OnPostRender and OnRenderImage

@@ -14,9 +14,6 @@ namespace UnityEngine
         private readonly Dictionary<string, Texture> _textures = new Dictionary<string, Texture>();
         private readonly HashSet<string> _keywords = new HashSet<string>();
 
-        // The renderer this material is the own copy of (Renderer.material), if any.
-        internal Renderer owner;
-
         public Material(Shader shader)
         {
             if (shader == null)
@@ -25,25 +22,6 @@ namespace UnityEngine
             }
             this.shader = shader;
             name = shader.name;
-        }
-
-        public Material(Material source)
-        {
-            if (source == null)
-            {
-                throw new ArgumentNullException(nameof(source));
-            }
-            shader = source.shader;
-            name = source.name;
-            _floats = new Dictionary<string, float>(source._floats);
-            _vectors = new Dictionary<string, Vector4>(source._vectors);
-            foreach (KeyValuePair<string, Vector4[]> pair in source._vectorArrays)
-            {
-                _vectorArrays[pair.Key] = (Vector4[])pair.Value.Clone();
-            }
-            _matrices = new Dictionary<string, Matrix4x4>(source._matrices);
-            _textures = new Dictionary<string, Texture>(source._textures);
-            _keywords = new HashSet<string>(source._keywords);
         }
 
         public Shader shader { get; set; }
@@ -58,24 +36,9 @@ namespace UnityEngine
             return _floats.TryGetValue(name, out float value) ? value : 0f;
         }
 
-        public void SetInt(string name, int value)
-        {
-            _floats[name] = value;
-        }
-
-        public int GetInt(string name)
-        {
-            return (int)GetFloat(name);
-        }
-
         public void SetVector(string name, Vector4 value)
         {
             _vectors[name] = value;
-        }
-
-        public Vector4 GetVector(string name)
-        {
-            return _vectors.TryGetValue(name, out Vector4 value) ? value : default(Vector4);
         }
 
         public void SetColor(string name, Color value)
@@ -85,7 +48,7 @@ namespace UnityEngine
 
         public Color GetColor(string name)
         {
-            Vector4 v = GetVector(name);
+            Vector4 v = _vectors.TryGetValue(name, out Vector4 value) ? value : default(Vector4);
             return new Color(v.x, v.y, v.z, v.w);
         }
 
@@ -119,36 +82,16 @@ namespace UnityEngine
             return _textures.TryGetValue(name, out Texture value) ? value : null;
         }
 
-        public void EnableKeyword(string keyword)
-        {
-            _keywords.Add(keyword);
-        }
-
-        public void DisableKeyword(string keyword)
-        {
-            _keywords.Remove(keyword);
-        }
-
-        public bool IsKeywordEnabled(string keyword)
-        {
-            return _keywords.Contains(keyword);
-        }
-
         public void SetKeyword(LocalKeyword keyword, bool value)
         {
             if (value)
             {
-                EnableKeyword(keyword.name);
+                _keywords.Add(keyword.name);
             }
             else
             {
-                DisableKeyword(keyword.name);
+                _keywords.Remove(keyword.name);
             }
-        }
-
-        public bool IsKeywordEnabled(LocalKeyword keyword)
-        {
-            return IsKeywordEnabled(keyword.name);
         }
     }
 }

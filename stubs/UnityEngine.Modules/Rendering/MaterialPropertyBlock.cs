@@ -13,16 +13,6 @@ namespace UnityEngine
             get { return _values; }
         }
 
-        public bool isEmpty
-        {
-            get { return _values.Count == 0; }
-        }
-
-        public void Clear()
-        {
-            _values.Clear();
-        }
-
         public void SetFloat(string name, float value)
         {
             _values[name] = value;
@@ -33,16 +23,6 @@ namespace UnityEngine
             return _values.TryGetValue(name, out object value) && value is float f ? f : 0f;
         }
 
-        public void SetVector(string name, Vector4 value)
-        {
-            _values[name] = value;
-        }
-
-        public Vector4 GetVector(string name)
-        {
-            return _values.TryGetValue(name, out object value) && value is Vector4 v ? v : default(Vector4);
-        }
-
         public void SetColor(string name, Color value)
         {
             _values[name] = new Vector4(value.r, value.g, value.b, value.a);
@@ -50,19 +30,8 @@ namespace UnityEngine
 
         public Color GetColor(string name)
         {
-            Vector4 v = GetVector(name);
+            Vector4 v = _values.TryGetValue(name, out object value) && value is Vector4 vector ? vector : default(Vector4);
             return new Color(v.x, v.y, v.z, v.w);
         }
-
-        public void SetTexture(string name, Texture value)
-        {
-            _values[name] = value;
-        }
-
-        public Texture GetTexture(string name)
-        {
-            return _values.TryGetValue(name, out object value) ? value as Texture : null;
-        }
-
     }
 }

@@ -21,12 +21,6 @@ namespace UnityEngine
             set { _vertices = value == null ? new Vector3[0] : (Vector3[])value.Clone(); }
         }
 
-        public Vector3[] normals
-        {
-            get { return _readable ? (Vector3[])_normals.Clone() : new Vector3[0]; }
-            set { _normals = value == null ? new Vector3[0] : (Vector3[])value.Clone(); }
-        }
-
         public int[] triangles
         {
             get { return _readable ? (int[])_triangles.Clone() : new int[0]; }
@@ -61,11 +55,6 @@ namespace UnityEngine
             }
         }
 
-        public int vertexCount
-        {
-            get { return _vertices.Length; }
-        }
-
         public Bounds bounds { get; set; }
 
         public void GetUVs(int channel, List<Vector4> uvs)
@@ -77,35 +66,9 @@ namespace UnityEngine
             }
         }
 
-        public void GetUVs(int channel, List<Vector2> uvs)
-        {
-            uvs.Clear();
-            if (_readable && _uvs[channel] != null)
-            {
-                foreach (Vector4 v in _uvs[channel])
-                {
-                    uvs.Add(new Vector2(v.x, v.y));
-                }
-            }
-        }
-
         public void SetUVs(int channel, List<Vector4> uvs)
         {
             _uvs[channel] = uvs == null ? null : uvs.ToArray();
-        }
-
-        public void SetUVs(int channel, List<Vector2> uvs)
-        {
-            if (uvs == null)
-            {
-                _uvs[channel] = null;
-                return;
-            }
-            _uvs[channel] = new Vector4[uvs.Count];
-            for (int i = 0; i < uvs.Count; i++)
-            {
-                _uvs[channel][i] = new Vector4(uvs[i].x, uvs[i].y, 0f, 0f);
-            }
         }
 
         // Each vertex gets the normalised sum of the normals of the triangles that use it.

@@ -4,15 +4,12 @@ namespace UnityEngine
     public enum RenderTextureFormat
     {
         ARGB32 = 0,
-        Depth = 1,
-        ARGBHalf = 2,
         Default = 7
     }
 
     public enum RenderTextureReadWrite
     {
         Default = 0,
-        Linear = 1,
         sRGB = 2
     }
 
@@ -40,12 +37,7 @@ namespace UnityEngine
         {
             this.width = width;
             this.height = height;
-            this.depth = depth;
-            this.format = format;
         }
-
-        public int depth { get; set; }
-        public RenderTextureFormat format { get; set; }
 
         public static RenderTexture active
         {

@@ -30,37 +30,6 @@ namespace UnityEngine
             set { _materials = value == null ? new Material[0] : (Material[])value.Clone(); }
         }
 
-        // The renderer's own copy of its first material, made on first use.
-        public Material material
-        {
-            get
-            {
-                if (_materials.Length == 0 || _materials[0] == null)
-                {
-                    return null;
-                }
-                _materials[0] = Own(_materials[0]);
-                return _materials[0];
-            }
-            set { sharedMaterial = value; }
-        }
-
-        public Material[] materials
-        {
-            get
-            {
-                for (int i = 0; i < _materials.Length; i++)
-                {
-                    if (_materials[i] != null)
-                    {
-                        _materials[i] = Own(_materials[i]);
-                    }
-                }
-                return (Material[])_materials.Clone();
-            }
-            set { sharedMaterials = value; }
-        }
-
         // Fills properties with a copy of the block last set on the renderer.
         public void GetPropertyBlock(MaterialPropertyBlock properties)
         {
@@ -75,18 +44,6 @@ namespace UnityEngine
         public void SetPropertyBlock(MaterialPropertyBlock properties)
         {
             _block = properties == null ? new Dictionary<string, object>() : new Dictionary<string, object>(properties.values);
-        }
-
-        private Material Own(Material shared)
-        {
-            if (shared.owner == this)
-            {
-                return shared;
-            }
-            Material copy = new Material(shared);
-            copy.name = shared.name + " (Instance)";
-            copy.owner = this;
-            return copy;
         }
     }
 

@@ -37,10 +37,5 @@ namespace UnityEngine
         {
             _globalFloats[name] = value;
         }
-
-        public static float GetGlobalFloat(string name)
-        {
-            return _globalFloats.TryGetValue(name, out float value) ? value : 0f;
-        }
     }
 }

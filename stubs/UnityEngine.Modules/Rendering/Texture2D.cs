@@ -5,8 +5,6 @@ namespace UnityEngine
 {
     public enum TextureFormat
     {
-        Alpha8 = 1,
-        RGB24 = 3,
         RGBA32 = 4,
         ARGB32 = 5
     }
@@ -24,11 +22,8 @@ namespace UnityEngine
         {
             this.width = width;
             this.height = height;
-            format = textureFormat;
             _pixels = new Color[width * height];
         }
-
-        public TextureFormat format { get; private set; }
 
         public Color[] GetPixels()
         {
@@ -53,26 +48,15 @@ namespace UnityEngine
             return _pixels[Wrap(y, height) * width + Wrap(x, width)];
         }
 
-        public void SetPixel(int x, int y, Color color)
-        {
-            if (x >= 0 && y >= 0 && x < width && y < height)
-            {
-                _pixels[y * width + x] = color;
-            }
-        }
-
         // The pixels are already held here, so there is nothing to upload.
         public void Apply(bool updateMipmaps = true, bool makeNoLongerReadable = false)
         {
         }
 
+        // Coordinates outside the texture repeat it (Unity's default wrap mode).
         private int Wrap(int v, int size)
         {
-            if (wrapMode == TextureWrapMode.Repeat)
-            {
-                return ((v % size) + size) % size;
-            }
-            return v < 0 ? 0 : (v >= size ? size - 1 : v);
+            return ((v % size) + size) % size;
         }
     }
 }

@@ -17,19 +17,9 @@ namespace UnityEngine.SceneManagement
 
         public int handle { get; }
 
-        public string name
-        {
-            get { return SceneManager.Find(handle)?.name; }
-        }
-
         public bool isLoaded
         {
             get { return SceneManager.Find(handle)?.loaded ?? false; }
-        }
-
-        public bool IsValid()
-        {
-            return SceneManager.Find(handle) != null;
         }
 
         public GameObject[] GetRootGameObjects()

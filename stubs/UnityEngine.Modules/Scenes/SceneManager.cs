@@ -27,11 +27,6 @@ namespace UnityEngine.SceneManagement
             Reset();
         }
 
-        public static int sceneCount
-        {
-            get { return _scenes.Count; }
-        }
-
         // stand-in only: loading the scene called name runs build, and the root objects it creates are the scene's.
         public static void RegisterScene(string name, Action build)
         {
@@ -86,11 +81,6 @@ namespace UnityEngine.SceneManagement
                 operation.Finish();
             });
             return operation;
-        }
-
-        public static AsyncOperation UnloadSceneAsync(string sceneName)
-        {
-            return UnloadSceneAsync(GetSceneByName(sceneName));
         }
 
         // The scene's root objects (but those kept with DontDestroyOnLoad) are destroyed on a later frame.

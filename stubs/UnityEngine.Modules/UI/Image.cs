@@ -6,9 +6,7 @@ namespace UnityEngine.UI
         public enum Type
         {
             Simple = 0,
-            Sliced = 1,
-            Tiled = 2,
-            Filled = 3
+            Sliced = 1
         }
 
         private Sprite _sprite;

@@ -4,12 +4,8 @@ namespace UnityEngine
     public struct UIVertex
     {
         public Vector3 position;
-        public Vector3 normal;
-        public Vector4 tangent;
         public Color32 color;
         public Vector4 uv0;
         public Vector4 uv1;
-        public Vector4 uv2;
-        public Vector4 uv3;
     }
 }

@@ -1,10 +1,9 @@
 // Stand-in for UnityEngine.UI's VertexHelper (Unity UI), written for this project's scripts.
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine.UI
 {
-    public class VertexHelper : IDisposable
+    public class VertexHelper
     {
         private readonly List<UIVertex> _vertices = new List<UIVertex>();
         private readonly List<int> _indices = new List<int>();
@@ -12,11 +11,6 @@ namespace UnityEngine.UI
         public int currentVertCount
         {
             get { return _vertices.Count; }
-        }
-
-        public int currentIndexCount
-        {
-            get { return _indices.Count; }
         }
 
         public void Clear()
@@ -35,14 +29,9 @@ namespace UnityEngine.UI
             _vertices[i] = vertex;
         }
 
-        public void AddVert(UIVertex v)
-        {
-            _vertices.Add(v);
-        }
-
         public void AddVert(Vector3 position, Color32 color, Vector4 uv0)
         {
-            _vertices.Add(new UIVertex { position = position, color = color, uv0 = uv0, normal = new Vector3(0f, 0f, -1f), tangent = new Vector4(1f, 0f, 0f, -1f) });
+            _vertices.Add(new UIVertex { position = position, color = color, uv0 = uv0 });
         }
 
         public void AddTriangle(int idx0, int idx1, int idx2)
@@ -50,11 +39,6 @@ namespace UnityEngine.UI
             _indices.Add(idx0);
             _indices.Add(idx1);
             _indices.Add(idx2);
-        }
-
-        public void Dispose()
-        {
-            Clear();
         }
 
         internal UIVertex[] Vertices()

@@ -22,14 +22,9 @@ namespace UnityEngine.Video
             _playing = true;
         }
 
-        public void Stop()
-        {
-            _playing = false;
-        }
-
         private void OnDisable()
         {
-            Stop();
+            _playing = false;
         }
     }
 }

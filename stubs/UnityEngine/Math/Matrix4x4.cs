@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine's Matrix4x4 (Unity engine core), written for this project's scripts.
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
@@ -19,8 +18,6 @@ namespace UnityEngine
             m02 = column2.x; m12 = column2.y; m22 = column2.z; m32 = column2.w;
             m03 = column3.x; m13 = column3.y; m23 = column3.z; m33 = column3.w;
         }
-
-        public static Matrix4x4 zero { get { return new Matrix4x4(); } }
 
         public static Matrix4x4 identity
         {
@@ -86,77 +83,6 @@ namespace UnityEngine
             return new Vector3(x * w, y * w, z * w);
         }
 
-        public Vector3 MultiplyPoint3x4(Vector3 p)
-        {
-            return new Vector3(
-                m00 * p.x + m01 * p.y + m02 * p.z + m03,
-                m10 * p.x + m11 * p.y + m12 * p.z + m13,
-                m20 * p.x + m21 * p.y + m22 * p.z + m23);
-        }
-
-        public Vector3 MultiplyVector(Vector3 v)
-        {
-            return new Vector3(
-                m00 * v.x + m01 * v.y + m02 * v.z,
-                m10 * v.x + m11 * v.y + m12 * v.z,
-                m20 * v.x + m21 * v.y + m22 * v.z);
-        }
-
-        /// <summary>Translation * rotation * scale.</summary>
-        public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s)
-        {
-            Vector3 c0 = q * new Vector3(s.x, 0f, 0f);
-            Vector3 c1 = q * new Vector3(0f, s.y, 0f);
-            Vector3 c2 = q * new Vector3(0f, 0f, s.z);
-            return new Matrix4x4(new Vector4(c0.x, c0.y, c0.z, 0f), new Vector4(c1.x, c1.y, c1.z, 0f),
-                new Vector4(c2.x, c2.y, c2.z, 0f), new Vector4(pos.x, pos.y, pos.z, 1f));
-        }
-
-        /// <summary>The inverse; the zero matrix when this one is singular.</summary>
-        public Matrix4x4 inverse
-        {
-            get
-            {
-                // Gauss-Jordan elimination with partial pivoting, in double precision.
-                double[,] a = new double[4, 8];
-                for (int r = 0; r < 4; r++)
-                {
-                    for (int c = 0; c < 4; c++) a[r, c] = this[r, c];
-                    a[r, 4 + r] = 1.0;
-                }
-                for (int col = 0; col < 4; col++)
-                {
-                    int pivot = col;
-                    for (int r = col + 1; r < 4; r++)
-                    {
-                        if (Math.Abs(a[r, col]) > Math.Abs(a[pivot, col])) pivot = r;
-                    }
-                    if (Math.Abs(a[pivot, col]) < 1e-12) return zero;
-                    for (int c = 0; c < 8; c++)
-                    {
-                        double t = a[col, c];
-                        a[col, c] = a[pivot, c];
-                        a[pivot, c] = t;
-                    }
-                    double div = a[col, col];
-                    for (int c = 0; c < 8; c++) a[col, c] /= div;
-                    for (int r = 0; r < 4; r++)
-                    {
-                        if (r == col) continue;
-                        double f = a[r, col];
-                        if (f == 0.0) continue;
-                        for (int c = 0; c < 8; c++) a[r, c] -= f * a[col, c];
-                    }
-                }
-                Matrix4x4 m = new Matrix4x4();
-                for (int r = 0; r < 4; r++)
-                {
-                    for (int c = 0; c < 4; c++) m[r, c] = (float)a[r, 4 + c];
-                }
-                return m;
-            }
-        }
-
         public static Matrix4x4 operator *(Matrix4x4 a, Matrix4x4 b)
         {
             Matrix4x4 m = new Matrix4x4();
@@ -195,12 +121,5 @@ namespace UnityEngine
 
         public override bool Equals(object other) { return other is Matrix4x4 m && Equals(m); }
         public override int GetHashCode() { return HashCode.Combine(GetColumn(0), GetColumn(1), GetColumn(2), GetColumn(3)); }
-
-        public override string ToString()
-        {
-            return string.Format(CultureInfo.InvariantCulture,
-                "{0:F5}\t{1:F5}\t{2:F5}\t{3:F5}\n{4:F5}\t{5:F5}\t{6:F5}\t{7:F5}\n{8:F5}\t{9:F5}\t{10:F5}\t{11:F5}\n{12:F5}\t{13:F5}\t{14:F5}\t{15:F5}\n",
-                m00, m01, m02, m03, m10, m11, m12, m13, m20, m21, m22, m23, m30, m31, m32, m33);
-        }
     }
 }
