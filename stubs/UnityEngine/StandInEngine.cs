@@ -12,7 +12,7 @@ namespace UnityEngine
         private static readonly List<Component> _components = new List<Component>();
         private static readonly List<Coroutine> _coroutines = new List<Coroutine>();
         private static readonly List<Object> _pendingDestroys = new List<Object>();
-        private static readonly Dictionary<(Type, string, bool), MethodInfo> _methods = new Dictionary<(Type, string, bool), MethodInfo>();
+        private static readonly Dictionary<(Type, string, int, int), MethodInfo> _methods = new Dictionary<(Type, string, int, int), MethodInfo>();
         private static bool _inFrame;
 
         // Raised in each frame after LateUpdate: the cameras render (modules).
@@ -357,7 +357,7 @@ namespace UnityEngine
         // An exception is logged, as Unity does, and the loop goes on.
         internal static void Send(object target, string message)
         {
-            MethodInfo method = FindMethod(target.GetType(), message, false);
+            MethodInfo method = FindMethod(target.GetType(), message, 0, 0);
             if (method != null)
             {
                 Invoke(target, method, null);
@@ -367,7 +367,7 @@ namespace UnityEngine
         // SendMessage: a method taking no parameter or one; returns whether there was one.
         internal static bool SendWithValue(object target, string message, object value)
         {
-            MethodInfo method = FindMethod(target.GetType(), message, true);
+            MethodInfo method = FindMethod(target.GetType(), message, 0, 1);
             if (method == null)
             {
                 return false;
@@ -376,7 +376,7 @@ namespace UnityEngine
             return true;
         }
 
-        private static void Invoke(object target, MethodInfo method, object[] args)
+        internal static void Invoke(object target, MethodInfo method, object[] args)
         {
             try
             {
@@ -392,10 +392,10 @@ namespace UnityEngine
             }
         }
 
-        // Most-derived class first; cached per type and name.
-        private static MethodInfo FindMethod(Type type, string name, bool allowOneParameter)
+        // Most-derived class first, taking minParams to maxParams parameters; cached per type, name and count.
+        internal static MethodInfo FindMethod(Type type, string name, int minParams, int maxParams)
         {
-            (Type, string, bool) key = (type, name, allowOneParameter);
+            (Type, string, int, int) key = (type, name, minParams, maxParams);
             if (_methods.TryGetValue(key, out MethodInfo found))
             {
                 return found;
@@ -406,7 +406,7 @@ namespace UnityEngine
                 foreach (MethodInfo m in t.GetMethods(flags))
                 {
                     int count = m.GetParameters().Length;
-                    if (m.Name == name && !m.IsGenericMethodDefinition && (count == 0 || (allowOneParameter && count == 1)))
+                    if (m.Name == name && !m.IsGenericMethodDefinition && count >= minParams && count <= maxParams)
                     {
                         found = m;
                         break;

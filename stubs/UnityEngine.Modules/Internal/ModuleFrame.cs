@@ -8,7 +8,6 @@ namespace UnityEngine
     internal static class ModuleFrame
     {
         private static List<KeyValuePair<int, Action>> _later = new List<KeyValuePair<int, Action>>();
-        private static readonly Dictionary<(Type, string, int), MethodInfo> _methods = new Dictionary<(Type, string, int), MethodInfo>();
 
         static ModuleFrame()
         {
@@ -52,48 +51,16 @@ namespace UnityEngine
             {
                 return;
             }
-            MethodInfo method = Find(component.GetType(), name, args.Length);
-            if (method == null)
+            MethodInfo method = StandInEngine.FindMethod(component.GetType(), name, args.Length, args.Length);
+            if (method != null)
             {
-                return;
-            }
-            try
-            {
-                method.Invoke(component, args);
-            }
-            catch (TargetInvocationException e)
-            {
-                // Logged, as the engine does, and the frame goes on.
-                Debug.LogException(e.InnerException, component);
+                StandInEngine.Invoke(component, method, args);
             }
         }
 
         public static bool Has(Component component, string name, int argCount)
         {
-            return component != null && Find(component.GetType(), name, argCount) != null;
-        }
-
-        private static MethodInfo Find(Type type, string name, int argCount)
-        {
-            (Type, string, int) key = (type, name, argCount);
-            if (_methods.TryGetValue(key, out MethodInfo found))
-            {
-                return found;
-            }
-            const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-            for (Type t = type; t != null && found == null; t = t.BaseType)
-            {
-                foreach (MethodInfo m in t.GetMethods(flags))
-                {
-                    if (m.Name == name && m.GetParameters().Length == argCount)
-                    {
-                        found = m;
-                        break;
-                    }
-                }
-            }
-            _methods[key] = found;
-            return found;
+            return component != null && StandInEngine.FindMethod(component.GetType(), name, argCount, argCount) != null;
         }
     }
 }
