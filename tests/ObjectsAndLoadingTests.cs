@@ -207,8 +207,21 @@ namespace GameScripts.Tests
             Assert.True(mara.camera.transform.localRotation == Quaternion.Euler(0, 180, 0));
             Assert.True(mara.cameraRotateMe.transform.localRotation == Quaternion.identity);
 
-            SceneManager.RegisterScene("Next", () => { });
+            // A Single-mode level change: the old level closes before the new one wakes and places the character.
+            SceneManager.RegisterScene("Next", () =>
+            {
+                new GameObject("Level B").AddComponent<MaraLoader>();
+                var startB = new GameObject("Start B");
+                startB.transform.position = new Vector3(4, 5, 6);
+                Add<PlayMakerFSM>("Level B FSM").Fsm.AddState("Place", new PMActivateMara { startPoint = startB, rotationCharacter = 0f, rotationCamera = 0f });
+            });
             SceneManager.LoadSceneAsync("Next");
+            StandInEngine.Frames(3);
+            Assert.True(mara.gameObject.activeSelf);
+            Assert.True(mara.camera.transform.localPosition == new Vector3(4, 5, 6));
+
+            SceneManager.RegisterScene("Empty", () => { });
+            SceneManager.LoadSceneAsync("Empty");
             StandInEngine.Frames(3);
             Assert.True(mara);
             Assert.False(mara.gameObject.activeSelf);

@@ -264,7 +264,8 @@ namespace UnityEngine
             _coroutines.RemoveAll(co => co.done);
         }
 
-        private static void DestroyNow(Object obj)
+        // At once, with OnDisable and OnDestroy; also used by the scene stand-in to close scenes in Single mode.
+        internal static void DestroyNow(Object obj)
         {
             if (obj.isDestroyed)
             {

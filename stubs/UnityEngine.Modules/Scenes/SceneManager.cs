@@ -59,11 +59,12 @@ namespace UnityEngine.SceneManagement
             {
                 if (mode == LoadSceneMode.Single)
                 {
+                    // The other scenes close first, their objects destroyed at once, as the engine does before loading.
                     foreach (SceneData other in _scenes.ToArray())
                     {
                         if (other != data)
                         {
-                            Unload(other);
+                            Unload(other, true);
                         }
                     }
                     _active = data;
@@ -133,7 +134,7 @@ namespace UnityEngine.SceneManagement
             return go != null && go.transform.parent == null && !go.isDontDestroyOnLoad;
         }
 
-        private static void Unload(SceneData data)
+        private static void Unload(SceneData data, bool now = false)
         {
             if (!_scenes.Contains(data))
             {
@@ -141,7 +142,14 @@ namespace UnityEngine.SceneManagement
             }
             foreach (GameObject go in Roots(data.handle))
             {
-                Object.Destroy(go);
+                if (now)
+                {
+                    StandInEngine.DestroyNow(go);
+                }
+                else
+                {
+                    Object.Destroy(go);
+                }
             }
             data.loaded = false;
             _scenes.Remove(data);
