@@ -321,6 +321,18 @@ namespace GameScripts.Tests
             Assert.Equal((expectedW, expectedH), (Screen.width, Screen.height));
         }
 
+        // On the default 1920x1080 display, fullscreen after windowed sets the display's size back.
+        [Fact]
+        public void Fullscreen_AfterWindowedSetsTheLargestMode()
+        {
+            Fsm(new PMFullscreen { fullscreen = false });
+            StandInEngine.Frames(6);
+            Assert.Equal((1600, 900), (Screen.width, Screen.height));
+            Fsm(new PMFullscreen { fullscreen = true });
+            StandInEngine.Frames(6);
+            Assert.Equal((FullScreenMode.FullScreenWindow, 1920, 1080), (Screen.fullScreenMode, Screen.width, Screen.height));
+        }
+
         [Fact]
         public void Job40_PlatformString()
         {

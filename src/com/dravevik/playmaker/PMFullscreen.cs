@@ -93,15 +93,15 @@ namespace com.dravevik.playmaker
             _hasDoneFirstSet = true;
             if(Screen.fullScreenMode == FullScreenMode.FullScreenWindow)
             {
-                // Uses the last 16:9 entry returned. When the current screen already matches it,
-                // nothing is changed.
+                // Uses the last 16:9 entry returned. When the game's current size already matches
+                // it, nothing is changed.
                 List<Resolution> resolutions = ResolutionManager.GetResolutions(2160, 400, new List<AspectRatio>() { AspectRatio._16X9 });
                 int w = Screen.currentResolution.width;
                 int h = Screen.currentResolution.height;
                 if(resolutions.Count > 0)
                 {
                     Resolution r = resolutions[resolutions.Count - 1];
-                    if(w != r.w || h != r.h)
+                    if(Screen.width != r.w || Screen.height != r.h)
                     {
                         SetResolution(r.w, r.h, FullScreenMode.FullScreenWindow);
                     }
