@@ -182,10 +182,11 @@ public class VisualsAndTextTests : EngineTest
     [InlineData(AnimationWaitType.RANGE, false, "MMWWMMWWMMWW")]
     [InlineData(AnimationWaitType.RANGE, true, "WWMMWWMMWWMM")]
     [InlineData(AnimationWaitType.FACTOR, false, "MMWWWWMMWWWW")]
-    public void AnimationWaitHoldsBetweenMoves(AnimationWaitType wait, bool before, string pattern)
+    [InlineData(AnimationWaitType.RANGE, true, "WWMMWWWWWWWW", AnimationLoopType.ONESHOT)]
+    public void AnimationWaitHoldsBetweenMoves(AnimationWaitType wait, bool before, string pattern, AnimationLoopType loop = AnimationLoopType.PINGPONG)
     {
         GameObject go = Off("A");
-        PositionAnimationScript a = Anim<PositionAnimationScript>(go, AnimationLoopType.PINGPONG, 2f, 4f);
+        PositionAnimationScript a = Anim<PositionAnimationScript>(go, loop, 2f, 4f);
         a.wait = wait;
         a.waitBefore = before;
         a.waitMin = a.waitMax = 0.5f;

@@ -169,9 +169,13 @@ namespace Code.com.dravevik.general.animation
             {
                 OnNextAnimation?.Invoke();
 
-                // LOOP and YOYO keep the same start and target, replaying or reversing the same
-                // move.
-                if (loop == AnimationLoopType.LOOP)
+                // A finished wait always moves on to the next move. LOOP and YOYO keep the same
+                // start and target, replaying or reversing the same move.
+                if (_isWaiting)
+                {
+                    NextAnimation();
+                }
+                else if (loop == AnimationLoopType.LOOP)
                 {
                     // reset in the same direction
                     _time = 0;
