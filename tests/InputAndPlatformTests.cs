@@ -250,7 +250,8 @@ namespace GameScripts.Tests
         [Fact]
         public void Job06_SpeedrunSkipChords()
         {
-            typeof(CrowCountrySpeedrun).GetField("_lastFrameCheckedSkip", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, 0);
+            foreach (string field in new[] { "_lastFrameCheckedSkip", "_lastFrameCheckedSkipCancel" })
+                typeof(CrowCountrySpeedrun).GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, 0);
             Input.PressKey(KeyCode.Alpha2);
             StandInEngine.Frame();
             Assert.False(CrowCountrySpeedrun.IsSkipButtonDown());
@@ -268,6 +269,7 @@ namespace GameScripts.Tests
             Assert.False(CrowCountrySpeedrun.IsSkipCancelButtonDown());
             Input.PressKey(KeyCode.Alpha3);
             StandInEngine.Frame();
+            Assert.False(CrowCountrySpeedrun.IsSkipButtonDown());
             Assert.True(CrowCountrySpeedrun.IsSkipCancelButtonDown());
         }
 

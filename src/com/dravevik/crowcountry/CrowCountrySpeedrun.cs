@@ -21,11 +21,11 @@ namespace com.dravevik.crowcountry
         // Used to allow Skipping Cutscenes with 2 + 4, and Skipping Cancelling with 3 + 5
         private static bool _isSkipButtonDown = false;
         /// <summary>
-        /// Both checks share _lastFrameCheckedSkip, so only the first one called in a frame samples
-        /// the keys. A later call that frame returns its own stale value from an earlier frame.
+        /// Each check samples its keys once a frame, by its own last checked frame.
         /// </summary>
         private static bool _isSkipCancelButtonDown = false;
         private static int _lastFrameCheckedSkip = 0;
+        private static int _lastFrameCheckedSkipCancel = 0;
         /// <summary>
         /// Flips with frame parity, which lets the fake confirm and cancel presses alternate from
         /// one frame to the next.
@@ -50,9 +50,9 @@ namespace com.dravevik.crowcountry
         public static bool IsSkipCancelButtonDown()
         {
             int frame = UnityEngine.Time.frameCount;
-            if (frame > _lastFrameCheckedSkip)
+            if (frame > _lastFrameCheckedSkipCancel)
             {
-                _lastFrameCheckedSkip = frame;
+                _lastFrameCheckedSkipCancel = frame;
                 _isSkipCancelButtonDown = Input.GetKey(KeyCode.Alpha3) && Input.GetKey(KeyCode.Alpha5);
                 // This uses the opposite parity to the skip check, so on a given frame the fake
                 // buttons read the reverse of what IsSkipButtonDown would have produced.
