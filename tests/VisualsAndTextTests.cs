@@ -293,6 +293,10 @@ public class VisualsAndTextTests : EngineTest
         atlas.materials = new List<Material> { red, blue, null };
         atlas.Combine();
         atlas.combined.SetTextures(atlas.albedoTexture, atlas.metallicTexture);
+        Material cut = atlas.combined.cutout, fade = atlas.combinedH.fade, clear = atlas.combined.transparent;
+        Assert.Equal((2450, "TransparentCutout", true, 1f), (cut.renderQueue, cut.GetTag("RenderType", false), cut.IsKeywordEnabled("_ALPHATEST_ON"), cut.GetFloat("_ZWrite")));
+        Assert.Equal((3000, 5f, 10f, 0f, true), (fade.renderQueue, fade.GetFloat("_SrcBlend"), fade.GetFloat("_DstBlend"), fade.GetFloat("_ZWrite"), fade.IsKeywordEnabled("_ALPHABLEND_ON")));
+        Assert.Equal((1f, true, -1), (clear.GetFloat("_SrcBlend"), clear.IsKeywordEnabled("_ALPHAPREMULTIPLY_ON"), atlas.combined.opaque.renderQueue));
         Assert.Equal(128, atlas.albedoTexture.width);
         Assert.Equal(new[] { Color.red, Color.blue, Color.white },
             new[] { atlas.albedoTexture.GetPixel(3, 3), atlas.albedoTexture.GetPixel(2, 6), atlas.albedoTexture.GetPixel(1, 9) });

@@ -13,6 +13,7 @@ namespace UnityEngine
         private readonly Dictionary<string, Matrix4x4> _matrices = new Dictionary<string, Matrix4x4>();
         private readonly Dictionary<string, Texture> _textures = new Dictionary<string, Texture>();
         private readonly HashSet<string> _keywords = new HashSet<string>();
+        private readonly Dictionary<string, string> _tags = new Dictionary<string, string>();
 
         public Material(Shader shader)
         {
@@ -25,6 +26,19 @@ namespace UnityEngine
         }
 
         public Shader shader { get; set; }
+
+        // -1 draws in the shader's own queue.
+        public int renderQueue { get; set; } = -1;
+
+        public void SetOverrideTag(string tag, string val)
+        {
+            _tags[tag] = val;
+        }
+
+        public string GetTag(string tag, bool searchFallbacks)
+        {
+            return _tags.TryGetValue(tag, out string val) ? val : "";
+        }
 
         public void SetFloat(string name, float value)
         {
@@ -80,6 +94,11 @@ namespace UnityEngine
         public Texture GetTexture(string name)
         {
             return _textures.TryGetValue(name, out Texture value) ? value : null;
+        }
+
+        public bool IsKeywordEnabled(string keyword)
+        {
+            return _keywords.Contains(keyword);
         }
 
         public void SetKeyword(LocalKeyword keyword, bool value)

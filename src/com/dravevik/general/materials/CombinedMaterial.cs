@@ -69,6 +69,18 @@ namespace com.dravevik.general.materials
 
 			material.SetFloat("_GlossyReflections", 0);
 			material.SetKeyword(new LocalKeyword(_standard, "_GLOSSYREFLECTIONS_OFF"), true);
+
+			// The blend states, depth write, keywords and render queue follow the mode, as the
+			// Standard shader's own editor sets them.
+			bool blended = mode == RenderMode.Fade || mode == RenderMode.Transparent;
+			material.SetOverrideTag("RenderType", blended ? "Transparent" : mode == RenderMode.Cutout ? "TransparentCutout" : "");
+			material.SetFloat("_SrcBlend", (float) (mode == RenderMode.Fade ? BlendMode.SrcAlpha : BlendMode.One));
+			material.SetFloat("_DstBlend", (float) (blended ? BlendMode.OneMinusSrcAlpha : BlendMode.Zero));
+			material.SetFloat("_ZWrite", blended ? 0 : 1);
+			material.SetKeyword(new LocalKeyword(_standard, "_ALPHATEST_ON"), mode == RenderMode.Cutout);
+			material.SetKeyword(new LocalKeyword(_standard, "_ALPHABLEND_ON"), mode == RenderMode.Fade);
+			material.SetKeyword(new LocalKeyword(_standard, "_ALPHAPREMULTIPLY_ON"), mode == RenderMode.Transparent);
+			material.renderQueue = blended ? (int) RenderQueue.Transparent : mode == RenderMode.Cutout ? (int) RenderQueue.AlphaTest : -1;
 			// @formatter:on
 
 			return material;
