@@ -147,16 +147,16 @@ namespace UnityEngine
     {
         public Mesh sharedMesh { get; set; }
 
-        // The filter's own copy of its mesh, made on first read; null when it has none.
+        // The filter's own copy of its mesh, made on first read; a new empty mesh when it has none.
         public Mesh mesh
         {
             get
             {
                 if (sharedMesh == null)
                 {
-                    return null;
+                    mesh = new Mesh();
                 }
-                if (sharedMesh.owner != this)
+                else if (sharedMesh.owner != this)
                 {
                     Mesh copy = sharedMesh.Copy();
                     copy.name = sharedMesh.name + " Instance";

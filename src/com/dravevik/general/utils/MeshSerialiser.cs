@@ -28,7 +28,7 @@ namespace com.dravevik.general.utils {
 
         void Awake() {
             // Rebuilds only from data that was captured earlier.
-            if(serialized && meshFilter.mesh == null) meshFilter.mesh = Rebuild();
+            if(serialized && meshFilter.sharedMesh == null) meshFilter.mesh = Rebuild();
         }
 
         void Start() {
@@ -37,8 +37,8 @@ namespace com.dravevik.general.utils {
         }
 
         public void Serialize(){
-            // Reading .mesh creates an instance copy of a shared mesh.
-            Mesh mesh = meshFilter.mesh;
+            // Reading .sharedMesh only reads the mesh, with no instance copy.
+            Mesh mesh = meshFilter.sharedMesh;
             if(mesh != null){
                 uv = mesh.uv;
                 verticies = mesh.vertices;
