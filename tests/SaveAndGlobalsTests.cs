@@ -212,7 +212,7 @@ namespace GameScripts.Tests
         {
             var pos = Global(new FsmVector3("PlayerPos"));
             var yaw = Global(new FsmFloat("PlayerYaw"));
-            Global(new FsmFloat("Tilt") { Value = 30 });
+            var tilt = Global(new FsmFloat("Tilt") { Value = 30 });
             var player = new GameObject("Player");
             player.transform.position = new Vector3(1, 2, 3);
             player.transform.rotation = Quaternion.Euler(0, 90, 0);
@@ -243,6 +243,11 @@ namespace GameScripts.Tests
             Near(new Vector3(1, 2, 3), write.gameObject.transform.position);
             Assert.Equal(90f, write.gameObject.transform.rotation.eulerAngles.y, 2);
             Assert.Equal(30f, rotate.target.localRotation.eulerAngles.x, 2);
+            tilt.Value = 120;
+            StandInEngine.Frame();
+            bool tilted = rotate.target.localRotation == Quaternion.Euler(120, 0, 0);
+            StandInEngine.Frame();
+            Assert.True(tilted && rotate.target.localRotation == Quaternion.Euler(120, 0, 0));
             Near(new Vector3(1, 2, 3), host.transform.position);
             Near(new Vector3(1, 2, 3).normalized, look.lookingObject.transform.forward);
         }

@@ -24,6 +24,7 @@ namespace com.dravevik.playmaker
 
         private FsmFloat _fsmFloat;
         private bool _hasFSMFloat;
+        private Vector3 _euler;
         
         //============================================================================================        
         // Editor Methods
@@ -99,9 +100,9 @@ namespace com.dravevik.playmaker
             if(_hasFSMFloat && target != null)
             {
                 // Euler angles read back from a quaternion may be normalised to other equivalent
-                // values, such as 0 to 360 or a flipped form. They are only reused for the
-                // untouched axes.
-                Vector3 euler = target.localRotation.eulerAngles;
+                // values, such as 0 to 360 or a flipped form, so while the rotation is still the
+                // one last written, the angles written then are reused.
+                Vector3 euler = Quaternion.Euler(_euler) == target.localRotation ? _euler : target.localRotation.eulerAngles;
                 switch(axis)
                 {
                     case RotationAxis.X:
@@ -114,6 +115,7 @@ namespace com.dravevik.playmaker
                         euler.z = _fsmFloat.Value;
                         break;
                 }
+                _euler = euler;
                 target.localRotation = Quaternion.Euler(euler);
             }
         }
