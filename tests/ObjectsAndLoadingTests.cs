@@ -280,7 +280,7 @@ namespace GameScripts.Tests
         public void Job25_LoadingManager()
         {
             Application.streamingAssetsPath = Path.Combine(Folder, "SA");
-            string bundle = Path.Combine(Folder, "SA", "AssetBundles", "StandaloneWindows", "b25");
+            string bundle = Path.Combine(LoadingManager.GetCurrentAssetBundlePath(), "b25");
             Directory.CreateDirectory(bundle);
             File.WriteAllText(Path.Combine(bundle, "data25.txt"), "d");
             Resources.RootFolder = Folder;
@@ -334,6 +334,11 @@ namespace GameScripts.Tests
             LoadingManager.UnloadResources(a.resources[0]);
             Assert.Null(a.resources[0].resource);
             Assert.NotNull(b.resources[0].resource);
+            LoadedCollection c = null;
+            LoadingManager.LoadAll(new[] { "no bundle" }, null, new[] { "data" }).Then(o => c = (LoadedCollection)o);
+            StandInEngine.Frames(3);
+            Assert.True(c.bundles[0].bundle == null && c.assets[0].asset == null);
+            LoadingManager.UnloadAll(c);
         }
 
         [Fact]

@@ -168,8 +168,11 @@ namespace com.dravevik.general.loading {
 
 		protected override void ActuallyUnloadThing(LoadedBundle thing) {
 			UnityEngine.Debug.Log("Unloaded AssetBundle " + thing.path);
-			// Passing true also destroys objects already loaded from the bundle.
-			thing.bundle.Unload(true);
+			// Passing true also destroys objects already loaded from the bundle. A bundle that
+			// failed to load has nothing to unload.
+			if (thing.bundle) {
+				thing.bundle.Unload(true);
+			}
 		}
 
 		IEnumerator LoadBundleCoroutine(string path, System.Action<AssetBundle> onComplete) {
@@ -177,10 +180,11 @@ namespace com.dravevik.general.loading {
 			AssetBundleCreateRequest request = AssetBundle.LoadFromFileAsync(bundlePath);
 			yield return request;
 			UnityEngine.Debug.Log("Loaded AssetBundle " + path);
-			// On failure only a log is written; onComplete never runs, so the promise for that
-			// bundle never resolves.
+			// On failure the promise for that bundle resolves with no bundle, as a missing asset
+			// resolves with no asset.
 			if (!request.assetBundle) {
 				UnityEngine.Debug.Log("Failed to load asset bundle " + path);
+				onComplete(null);
 			} else {
 				onComplete(request.assetBundle);
 			}
@@ -230,7 +234,12 @@ namespace com.dravevik.general.loading {
 		}
 
 		IEnumerator LoadAssetCoroutine(string path, AssetBundle bundle, System.Action<object> onComplete) {
-			// Needs a bundle; with a null fromBundle this throws.
+			// Without a bundle there is nothing to load from, so the asset resolves as null.
+			if (bundle == null) {
+				UnityEngine.Debug.LogError("No asset bundle to load from: " + path);
+				onComplete(null);
+				yield break;
+			}
 			AssetBundleRequest asyncop = bundle.LoadAssetAsync(path);
 			yield return asyncop;
 			if (asyncop.asset == null) {
@@ -301,7 +310,24 @@ namespace com.dravevik.general.loading {
 		}
 
 		public static string GetCurrentAssetBundlePath() {
-			// Always the Windows path, whatever the running platform.
+			// The running platform's folder; Windows for a platform with no folder of its own.
+			switch (Application.platform) {
+				case RuntimePlatform.OSXEditor:
+				case RuntimePlatform.OSXPlayer:
+					return GetAssetBundlePathFromTarget(AssetBundleTarget.OSX);
+				case RuntimePlatform.IPhonePlayer:
+					return GetAssetBundlePathFromTarget(AssetBundleTarget.IOS);
+				case RuntimePlatform.Android:
+					return GetAssetBundlePathFromTarget(AssetBundleTarget.ANDROID);
+				case RuntimePlatform.tvOS:
+					return GetAssetBundlePathFromTarget(AssetBundleTarget.TVOS);
+				case RuntimePlatform.Switch:
+					return GetAssetBundlePathFromTarget(AssetBundleTarget.SWITCH);
+				case RuntimePlatform.PS4:
+					return GetAssetBundlePathFromTarget(AssetBundleTarget.PS4);
+				case RuntimePlatform.GameCoreXboxOne:
+					return GetAssetBundlePathFromTarget(AssetBundleTarget.XBO);
+			}
 			return GetAssetBundlePathFromTarget(AssetBundleTarget.WIN);
 		}
 
