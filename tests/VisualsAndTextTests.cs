@@ -383,6 +383,10 @@ public class VisualsAndTextTests : EngineTest
         typer.SetRevealSpeedMap(new[] { new TimeRevealSpeed { time = 0f, speed = 0f } });
         typer.Update(29f, text);
         Assert.Equal(new byte[] { 255, 0, 0, 0 }, Alphas(text));
+        text.text = "a b";
+        typer.Reset(text, 2);
+        typer.Update(1f, text);
+        Assert.Equal(new byte[] { 255, 255 }, Alphas(text));
     }
 
     [Fact]

@@ -25,9 +25,8 @@ namespace com.dravevik.general.utils {
                     int vertexIndex = textInfo.characterInfo[i].vertexIndex;
                     byte alpha = (byte)(alphaForRemainingChars * 255);
                     originalColor = colors[vertexIndex];
-                    // The check uses the character position i, while the read uses alphaIndex.
-                    // Invisible characters therefore shift which entries get used.
-                    if(alphas != null && i < alphas.Length) {
+                    // Entries are taken per visible character, so invisible characters use none.
+                    if(alphas != null && alphaIndex < alphas.Length) {
                         alpha = (byte)(alphas[alphaIndex] * 255);
                         alphaIndex++;
                     }
