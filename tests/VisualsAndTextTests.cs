@@ -340,6 +340,14 @@ public class VisualsAndTextTests : EngineTest
         image.type = Image.Type.Sliced;
         StandInEngine.Frame();
         Assert.All(image.builtVertices, v => Assert.Equal(new Vector4(0.5f, 0.5f, 10f, 5f), v.uv1));
+        Image stretched = Add<Image>("Stretched");
+        stretched.rectTransform.SetParent(image.rectTransform, false);
+        stretched.rectTransform.anchorMin = Vector2.zero;
+        stretched.rectTransform.anchorMax = Vector2.one;
+        stretched.rectTransform.sizeDelta = Vector2.zero;
+        stretched.gameObject.AddComponent<UIPixelate>();
+        StandInEngine.Frame();
+        Assert.Equal(new Vector4(0.5f, 0.5f, 50f, 25f), stretched.builtVertices[0].uv1);
     }
 
     [Fact]

@@ -87,25 +87,28 @@ namespace com.dravevik.general.materials
             // Scale Width / Scale Height.
 
             if (
-                _sliceScaleX == 0
-                || _sliceScaleY == 0
+                (_sliceScaleX == 0
+                || _sliceScaleY == 0)
+                && _image.sprite != null
             ) {
                 // Measured once from the first sprite; a later sprite change keeps the old values.
+                // With no sprite there is nothing to measure yet.
                 _sliceScaleX = (_image.sprite.rect.width * 100) / _image.sprite.pixelsPerUnit;
                 _sliceScaleY = (_image.sprite.rect.height * 100) / _image.sprite.pixelsPerUnit;
             }
 
             RectTransform rectTransform = _image.rectTransform;
-            Vector2 sizeDelta = rectTransform.sizeDelta;
+            // The rect's size, which stretched anchors make larger than sizeDelta.
+            Vector2 size = rectTransform.rect.size;
             Vector3 lossyScale = rectTransform.lossyScale;
 
-            float width = sizeDelta.x * lossyScale.x;
-            float height = sizeDelta.y * lossyScale.y;
+            float width = size.x * lossyScale.x;
+            float height = size.y * lossyScale.y;
             if (_image.type == Image.Type.Sliced) {
                 // Sliced images use the sprite's own size times 100 over pixels per unit instead
                 // of the rect size.
-                width *= _sliceScaleX / sizeDelta.x;
-                height *= _sliceScaleY / sizeDelta.y;
+                width *= _sliceScaleX / size.x;
+                height *= _sliceScaleY / size.y;
             }
 
             float pixelatedWidth = width * _screenToPixelatedWidth;
