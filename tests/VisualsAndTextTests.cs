@@ -373,6 +373,11 @@ public class VisualsAndTextTests : EngineTest
         StandInEngine.Frames(250, 0.125f);
         Assert.All(Alphas(text).Concat(Alphas(wtext)), a => Assert.Equal(255, a));
         Assert.Equal(1f, text.alpha);
+        wiped.SetActive(false);
+        wiper.resetOnEnable = true;
+        wiped.SetActive(true);
+        StandInEngine.Frame(0.125f);
+        Assert.Contains((byte)0, Alphas(wtext));
     }
 
     [Fact]

@@ -28,12 +28,13 @@ namespace com.dravevik.general.text {
         }
 
         /// <summary>
-        /// Resets only the time. A wipe that has already finished stays complete until Render runs
+        /// Resets the time and sets up a new wiper, so a wipe that has already finished plays
         /// again.
         /// </summary>
         private void OnEnable() {
             if (this.resetOnEnable) {
                 this.time = 0;
+                this.Setup();
             }
         }
 
