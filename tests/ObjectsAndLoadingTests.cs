@@ -414,6 +414,7 @@ namespace GameScripts.Tests
             spawn.wiggle = new GameObject("Wiggle").transform;
             spawn.pool = new List<GameObject>(pool);
             trail.SetActive(true);
+            trail.transform.position = Vector3.right;
             StandInEngine.Frames(7);
             Assert.True(pool[0].activeSelf);
             Assert.False(pool[1].activeSelf);

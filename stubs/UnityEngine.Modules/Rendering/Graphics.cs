@@ -29,6 +29,11 @@ namespace UnityEngine
             RenderTexture.active = dest;
         }
 
+        internal static void Forget(RenderTexture dest)
+        {
+            _lastBlits.Remove(dest);
+        }
+
         // stand-in only: what dest (null = the screen) was last drawn from; (null, null) if never.
         public static (Texture source, Material material) LastBlitTo(RenderTexture dest)
         {

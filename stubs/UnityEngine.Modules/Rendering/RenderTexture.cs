@@ -39,6 +39,12 @@ namespace UnityEngine
             this.height = height;
         }
 
+        // What was drawn into it is forgotten.
+        public void Release()
+        {
+            Graphics.Forget(this);
+        }
+
         public static RenderTexture active
         {
             get { return _active; }

@@ -33,8 +33,11 @@ namespace com.dravevik.crowcountry {
                 
 
                 var pos = this.transform.position;
-                _lastSpawnPoint = pos;
-                Spawn();
+                // Only spawns once the object has moved far enough from the last spawn.
+                if (Vector3.Distance(pos, _lastSpawnPoint) >= spawnMoveThreshold) {
+                    _lastSpawnPoint = pos;
+                    Spawn();
+                }
             }
         }
 

@@ -141,6 +141,18 @@ namespace com.dravevik.crowcountry {
             Shader.SetGlobalFloat("_switch", isSwitch ? 1.0f : 0.0f);
             Shader.SetGlobalFloat("_newSwitch", isNewSwitch ? 1.0f : 0.0f);
         }
+
+        /// <summary>
+        /// The render textures made in Awake are released with the component.
+        /// </summary>
+        void OnDestroy() {
+            camRenderTexture1.Release();
+            camRenderTexture2.Release();
+            texA550x400.Release();
+            texB1248x702.Release();
+            texC1248x702.Release();
+            texD416x234.Release();
+        }
         
         /// <summary>
         /// Only the first two sizes redirect the camera into an internal texture; the other sizes

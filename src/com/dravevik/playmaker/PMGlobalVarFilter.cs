@@ -111,6 +111,8 @@ namespace com.dravevik.playmaker
                 if(globalVars.Count != variables.Count)
                 {
                     Debug.LogWarning("Global vars num doesn't equal this list num", this);
+                    // Settings of globals that no longer exist are dropped.
+                    globalVars.RemoveAll(setting => variables.FindVariable(setting.name) == null);
                     NamedVariable[] namedVariables = variables.GetAllNamedVariables();
                     foreach(NamedVariable namedVariable in namedVariables)
                     {

@@ -78,8 +78,9 @@ namespace com.dravevik.general.localisation
 		private void OnValidate()
 		{
 			if (modifiers == null || modifiers.Length == 0) {
-				// Throws if no Localize exists in the children.
-				Localize.TermModification modifier = GetComponentsInChildren<Localize>(true)[0].PrimaryTermModifier;
+				// With no Localize in the children, every language takes the default modifier.
+				Localize[] localisers = GetComponentsInChildren<Localize>(true);
+				Localize.TermModification modifier = localisers.Length > 0 ? localisers[0].PrimaryTermModifier : default(Localize.TermModification);
 				modifiers = new[] {
 					new LanguageI2Modifier {
 						language = "English",

@@ -11,7 +11,7 @@ namespace Code.com.dravevik.general.audio
         public float minTime = 1f;
         public float maxTime = 10f;
         public float minVolume = .5f;
-        public float maxVolume = 11f;
+        public float maxVolume = 1f;
         public float minPitch = .5f;
         public float maxPitch = 1f;
 
