@@ -57,7 +57,7 @@ namespace com.dravevik.crowcountry {
             if(keyboard || !swapped) {if(combatControlsClassic && !keyboard) return 10; return 6; }
             if(combatControlsClassic && !keyboard) return 8; return 3;
         }
-        int GetReload(bool combatControlsClassic, bool keyboard) {
+        int GetRaiseWeapon(bool combatControlsClassic, bool keyboard) {
             if(combatControlsClassic && !keyboard) return 9; return 8;
         }
         /// <summary>
@@ -92,7 +92,7 @@ namespace com.dravevik.crowcountry {
     			case UIButtonFunction.COMBAT_RELOAD: 		buttonSprite = GetReload(combatControlsClassic, keyboard, _shootReload.Value); break;
     			case UIButtonFunction.COMBAT_SHOOT: 		buttonSprite = GetShoot(combatControlsClassic, keyboard, _shootReload.Value); break;
     			case UIButtonFunction.COMBAT_TOGGLE: 		buttonSprite = 7; break;
-    			case UIButtonFunction.COMBAT_RAISE_WEAPON: 	buttonSprite = GetReload(combatControlsClassic, keyboard); break;
+    			case UIButtonFunction.COMBAT_RAISE_WEAPON: 	buttonSprite = GetRaiseWeapon(combatControlsClassic, keyboard); break;
     			case UIButtonFunction.DPAD_UP: 				buttonSprite = 27; break;
     			case UIButtonFunction.DPAD_DOWN: 			buttonSprite = 28; break;
     			case UIButtonFunction.DPAD_LEFT: 			buttonSprite = 29; break;

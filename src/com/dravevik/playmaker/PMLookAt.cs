@@ -48,10 +48,10 @@ namespace com.dravevik.playmaker
 		{
 			if (lookingAtObject == null && !string.IsNullOrEmpty(lookingAtObjectGlobal))
 			{
-				var fsm = FsmVariables.GlobalVariables.FindFsmGameObject(lookingAtObjectGlobal);
-				if (fsm != null)
+				var fsmGameObject = FsmVariables.GlobalVariables.FindFsmGameObject(lookingAtObjectGlobal);
+				if (fsmGameObject != null)
 				{
-					lookingAtObject = fsm.Value;
+					lookingAtObject = fsmGameObject.Value;
 				}
 			}
 		}

@@ -21,8 +21,8 @@ namespace Code.com.dravevik.crowcountry
         /// </summary>
         public override void OnEnter()
         {
-            bool isFound = CrowCountrySave.DeleteSlot(slotID.Value);
-            this.Fsm.Event(isFound ? isSuccess : isFailure);
+            bool isDeleted = CrowCountrySave.DeleteSlot(slotID.Value);
+            this.Fsm.Event(isDeleted ? isSuccess : isFailure);
         }
 
     }

@@ -73,9 +73,9 @@ namespace com.dravevik.general.localisation
 			return transform.localScale;
 		}
 
-		private void SetScale(Vector3 pos)
+		private void SetScale(Vector3 scale)
 		{
-			transform.localScale = pos;
+			transform.localScale = scale;
 		}
 	}
 }

@@ -23,7 +23,7 @@ namespace com.dravevik.general.localisation {
 
 		private SpriteRenderer _spriteRenderer;
 
-		void SetPosToBottomLang() {
+		void SetSizeToBottomLang() {
 			if (sizes != null) {
 				// Copies the renderer's current size into the last entry only; an empty array
 				// would throw here.

@@ -16,7 +16,7 @@ namespace com.dravevik.general.localisation {
 	public class UISizeLocalise : AbstractLocalise {
 		public LanguageUISize[] sizes;
 
-		void SetPosToBottomLang() {
+		void SetSizeToBottomLang() {
 			if (sizes != null) {
 				// Copies the element's current size into the last entry only; an empty array would
 				// throw here.

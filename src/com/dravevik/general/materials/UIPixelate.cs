@@ -130,13 +130,13 @@ namespace com.dravevik.general.materials
             float cornerDiffX = (corner.x - offsetX) * _screenToPixelatedWidth;
             float cornerDiffY = (corner.y - offsetY) * _screenToPixelatedHeight;
 
-            Vector4 uv0 = new Vector4(
+            Vector4 uv1 = new Vector4(
                 cornerDiffX,
                 cornerDiffY,
                 pixelatedWidth,
                 pixelatedHeight
             );
-            vh.SetUV1(uv0);
+            vh.SetUV1(uv1);
         }
     }
 }
