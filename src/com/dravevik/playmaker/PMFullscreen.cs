@@ -111,24 +111,24 @@ namespace com.dravevik.playmaker
                     // Fallback with no listed resolution: fit 16:9 inside the screen. For
                     // 1920x1200, 1200*16/9 = 2133 > 1920, so the result is 1920x1080. For
                     // 2560x1080 the width of 1920 fits, so the result is 1920x1080.
-                    int fH = Mathf.FloorToInt(h * 16.0f / 9.0f);
-                    if(fH > w)
+                    int widthForHeight = Mathf.FloorToInt(h * 16.0f / 9.0f);
+                    if(widthForHeight > w)
                     {
                         int fW = w;
-                        int fH2 = Mathf.FloorToInt(w * 9.0f / 16.0f);
+                        int fH = Mathf.FloorToInt(w * 9.0f / 16.0f);
                         // The width is kept, so only the height can differ.
-                        if(w != fW || h != fH2)
+                        if(w != fW || h != fH)
                         {
-                            SetResolution(fW, fH2, FullScreenMode.FullScreenWindow);
+                            SetResolution(fW, fH, FullScreenMode.FullScreenWindow);
                         }
                     }
                     else
                     {
-                        int fW = fH;
-                        int fH2 = h;
-                        if(w != fW || h != fH2)
+                        int fW = widthForHeight;
+                        int fH = h;
+                        if(w != fW || h != fH)
                         {
-                            SetResolution(fW, fH2, FullScreenMode.FullScreenWindow);
+                            SetResolution(fW, fH, FullScreenMode.FullScreenWindow);
                         }
                     }
                 }
@@ -139,10 +139,8 @@ namespace com.dravevik.playmaker
                 int curH = Screen.height;
                 // The window leaves 100 px of margin on each axis. On a 1920x1080 screen the
                 // limits are 1820 wide by 980 high.
-                int maxW0 = Screen.currentResolution.width;
-                int maxH0 = Screen.currentResolution.height-100;
-                int maxW = maxW0-100;
-                int maxH = maxH0;
+                int maxW = Screen.currentResolution.width-100;
+                int maxH = Screen.currentResolution.height-100;
 
                 List<Resolution> resolutions = ResolutionManager.GetResolutions(maxH, 400, new List<AspectRatio>() { AspectRatio._16X9 });
                 if(resolutions.Count > 0)
@@ -157,25 +155,25 @@ namespace com.dravevik.playmaker
                 {
                     // Fallback example on a 1920x1080 screen: 980*16/9 = 1742, which is within
                     // 1820, so the window becomes 1742x980.
-                    int fH = Mathf.FloorToInt(maxH0 * 16.0f / 9.0f);
-                    if(fH > maxW)
+                    int widthForHeight = Mathf.FloorToInt(maxH * 16.0f / 9.0f);
+                    if(widthForHeight > maxW)
                     {
                         int fW = maxW;
-                        int fH2 = Mathf.FloorToInt(maxW * 9.0f / 16.0f);
+                        int fH = Mathf.FloorToInt(maxW * 9.0f / 16.0f);
                         // Compared against the window size rather than the monitor, so an already
                         // matching window is left alone.
-                        if(curW != fW ||  curH != fH2)
+                        if(curW != fW ||  curH != fH)
                         {
-                            SetResolution(fW, fH2, FullScreenMode.Windowed);
+                            SetResolution(fW, fH, FullScreenMode.Windowed);
                         }
                     }
                     else
                     {
-                        int fW = fH;
-                        int fH2 = maxH0;
-                        if(curW != fW || curH != fH2)
+                        int fW = widthForHeight;
+                        int fH = maxH;
+                        if(curW != fW || curH != fH)
                         {
-                            SetResolution(fW, fH2, FullScreenMode.Windowed);
+                            SetResolution(fW, fH, FullScreenMode.Windowed);
                         }
                     }
                 }
