@@ -38,7 +38,6 @@ namespace com.dravevik.crowcountry {
         }
 
         private void Update() {
-            var api = PlatformAPI.api;
             if (PlatformAPI.api != null && PlatformAPI.api.IsReadyForAchievements()) {
                 // Completion is read once from the platform, after the API first reports it is
                 // ready.

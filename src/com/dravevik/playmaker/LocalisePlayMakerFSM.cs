@@ -21,7 +21,7 @@ namespace com.dravevik.playmaker
             foreach (PlayMakerFSM fsm in comps)
             {
                 // FSMs inside Mara are skipped, so their text is not refreshed here.
-                if (fsm.GetComponentInParent<MaraLoader>() != null)//FSMs inside Mara are skipped, so their text is not refreshed here.
+                if (fsm.GetComponentInParent<MaraLoader>() != null)
                 {
                     continue;
                 }

@@ -13,8 +13,7 @@ namespace com.dravevik.playmaker
 
 		public override void OnEnter()
 		{
-			var str = I2.Loc.LocalizationManager.GetTranslation( "Prefab/examine notice set/code/Hints/" + idNumber.Value + "/set my string/1" );
-			result.Value = str;
+			result.Value = I2.Loc.LocalizationManager.GetTranslation( "Prefab/examine notice set/code/Hints/" + idNumber.Value + "/set my string/1" );
 			Finish();
 		}
 	}

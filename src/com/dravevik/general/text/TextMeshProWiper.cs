@@ -33,10 +33,9 @@ namespace com.dravevik.general.text {
         }
 
         public void Render(float time, TMPro.TMP_Text text) {
-            float t = time;
             List<TMPro.TMP_Text> texts = new List<TMP_Text>();
             texts.Add(text);
-            this.Render(t, texts);
+            this.Render(time, texts);
         }
 
         public void Render(float time, List<TMPro.TMP_Text> texts) {
