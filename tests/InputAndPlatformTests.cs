@@ -37,7 +37,7 @@ namespace GameScripts.Tests
         }
 
         [Fact]
-        public void Job01_KeyboardLayouts()
+        public void KeyboardLayouts()
         {
             CrowCountryKeyMap.currentMap = CrowCountryKeyMap.CLASSIC;
             CrowCountryKeyMap.isKeyboard = false;
@@ -98,7 +98,7 @@ namespace GameScripts.Tests
         }
 
         [Fact]
-        public void Job02_KeyboardOrController()
+        public void KeyboardOrController()
         {
             CrowCountryKeyMap.currentMap = CrowCountryKeyMap.CLASSIC;
             KeyboardOrControllerCheck.isKeyboard = true;
@@ -148,7 +148,7 @@ namespace GameScripts.Tests
         }
 
         [Fact]
-        public void Job03_ControllerType()
+        public void ControllerTypeOfConnectedPad()
         {
             ReInput.ConnectJoystick("Sony DualSense Wireless Controller");
             PlayMakerFSM fsm = Fsm(new PMControllerType { isPlayStation = new FsmEvent("PS"), isOther = new FsmEvent("OTHER") }, "PS", "OTHER");
@@ -178,7 +178,7 @@ namespace GameScripts.Tests
         }
 
         [Fact]
-        public void Job04_CombatControlMaps()
+        public void CombatControlMaps()
         {
             FsmBool classic = Global(new FsmBool("SETTINGSCombatControls") { Value = false });
             Joystick pad = ReInput.ConnectJoystick("Pad");
@@ -208,7 +208,7 @@ namespace GameScripts.Tests
         }
 
         [Fact]
-        public void Job05_ButtonPromptIcons()
+        public void ButtonPromptIcons()
         {
             FsmInt mode = Global(new FsmInt("Control Mode") { Value = 0 });
             FsmBool modern = Global(new FsmBool("SETTINGSCombatControls"));
@@ -248,7 +248,7 @@ namespace GameScripts.Tests
         }
 
         [Fact]
-        public void Job06_SpeedrunSkipChords()
+        public void SpeedrunSkipChords()
         {
             foreach (string field in new[] { "_lastFrameCheckedSkip", "_lastFrameCheckedSkipCancel" })
                 typeof(CrowCountrySpeedrun).GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, 0);
@@ -274,7 +274,7 @@ namespace GameScripts.Tests
         }
 
         [Fact]
-        public void Job07_Cursor()
+        public void HideMouseCursor()
         {
             CrowCountryKeyMap.useMapping = true;
             CrowCountryKeyMap.currentMap = CrowCountryKeyMap.MOUSE;
@@ -293,7 +293,7 @@ namespace GameScripts.Tests
         }
 
         [Fact]
-        public void Job39_FullscreenAndResolution()
+        public void FullscreenAndResolution()
         {
             Screen.currentResolution = Sizes(2560, 1440)[0];
             Screen.resolutions = Sizes(1920, 1080, 2560, 1440, 1920, 1200, 1600, 900, 1920, 1080, 1280, 720);
@@ -336,7 +336,7 @@ namespace GameScripts.Tests
         }
 
         [Fact]
-        public void Job40_PlatformString()
+        public void PlatformString()
         {
             FsmString platform = new FsmString("platform");
             Fsm(new PMGetPlatform { platformString = platform });
@@ -355,7 +355,7 @@ namespace GameScripts.Tests
         }
 
         [Fact]
-        public void Job41_StoreAndAchievements()
+        public void StoreAndAchievements()
         {
             StartStore();
             Assert.True(SteamClient.IsValid && PlatformAPI.api.IsLoggedIn());

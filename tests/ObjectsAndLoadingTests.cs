@@ -55,7 +55,7 @@ namespace GameScripts.Tests
         }
 
         [Fact]
-        public void Job19_SmoothLookAtWithLimit()
+        public void SmoothLookAtWithLimit()
         {
             var fsm = Add<PlayMakerFSM>("Head");
             var look = Look(fsm, new Vector3(10, 0, 0), new Vector3(90, 45, 90));
@@ -86,7 +86,7 @@ namespace GameScripts.Tests
         }
 
         [Fact]
-        public void Job20_PlayMakerVarReset()
+        public void PlayMakerVarReset()
         {
             var fsm = Add<PlayMakerFSM>("Brain");
             var hp = fsm.Fsm.Variables.Add(new FsmInt("hp") { Value = 3 });
@@ -105,7 +105,7 @@ namespace GameScripts.Tests
         }
 
         [Fact]
-        public void Job21_FullScreenColourRelaysGUI()
+        public void FullScreenColourRelaysGUI()
         {
             Add<FullScreenColour>();
             GuiAction relayed = new GuiAction(), own = new GuiAction();
@@ -127,7 +127,7 @@ namespace GameScripts.Tests
         }
 
         [Fact]
-        public void Job22_LocalisePlayMakerFSM()
+        public void LocalisePlayMakerFSM()
         {
             LocalizationManager.LoadSource("Key\tEnglish\tFrench");
             var root = Add<LocalisePlayMakerFSM>("Menu");
@@ -165,7 +165,7 @@ namespace GameScripts.Tests
         }
 
         [Fact]
-        public void Job23_MaraLoader()
+        public void MaraLoader()
         {
             SetStatic<MaraLoader>("_loadingMara", default(AsyncOperationHandle<GameObject>));
             var mixer = new AudioMixer();
@@ -228,7 +228,7 @@ namespace GameScripts.Tests
         }
 
         [Fact]
-        public void Job24_MusicAndKeptObjects()
+        public void MusicAndKeptObjects()
         {
             SetStatic<BGMLoader>("_loadingBGM", default(AsyncOperationHandle<GameObject>));
             Addressables.Register("Assets/Prefabs/0 BGM/BGM Prefab.prefab", new GameObject("BGM Prefab"));
@@ -277,7 +277,7 @@ namespace GameScripts.Tests
         }
 
         [Fact]
-        public void Job25_LoadingManager()
+        public void LoadingManagerLoadsAndSharesCollections()
         {
             Application.streamingAssetsPath = Path.Combine(Folder, "SA");
             string bundle = Path.Combine(LoadingManager.GetCurrentAssetBundlePath(), "b25");
@@ -371,7 +371,7 @@ namespace GameScripts.Tests
         }
 
         [Fact]
-        public void Job26_SetOnGroundAndRuntimeReparent()
+        public void SetOnGroundAndRuntimeReparent()
         {
             var level = new GameObject("Level");
             level.transform.SetPositionAndRotation(new Vector3(0, 5, 0), Quaternion.Euler(0, 90, 0));
@@ -392,7 +392,7 @@ namespace GameScripts.Tests
         }
 
         [Fact]
-        public void Job27_BlobTrail()
+        public void BlobTrail()
         {
             var pool = new List<GameObject>();
             var pieces = new List<BlobTrailPiece>();
@@ -440,7 +440,7 @@ namespace GameScripts.Tests
         }
 
         [Fact]
-        public void Job42_Audio()
+        public void Audio()
         {
             var interval = Add<PlayRandomClipAtInterval>("Birds");
             interval.source = Source("Birds source");
@@ -473,7 +473,7 @@ namespace GameScripts.Tests
         }
 
         [Fact]
-        public void Job43_ObjectToggles()
+        public void ObjectToggles()
         {
             GameObject now = new GameObject("Now"), later = new GameObject("Later"), self = new GameObject("Self");
             now.SetActive(false);
@@ -515,7 +515,7 @@ namespace GameScripts.Tests
         }
 
         [Fact]
-        public void Job45_PlatformNoOps()
+        public void PlatformNoOps()
         {
             var fsm = Add<PlayMakerFSM>();
             fsm.Fsm.AddState("Intent", new PMPS5Intent { noIntent = new FsmEvent("none") }).AddTransition("none", "Start");

@@ -53,7 +53,7 @@ namespace GameScripts.Tests
         };
 
         [Fact]
-        public void Job08_SaveGame()
+        public void SaveGame()
         {
             CrowCountrySave.currentSaveCount = 4;
             Global(new FsmInt("Crows") { Value = 5 });
@@ -72,7 +72,7 @@ namespace GameScripts.Tests
         }
 
         [Fact]
-        public void Job09_LoadGame()
+        public void LoadGame()
         {
             var crows = Global(new FsmInt("Crows") { Value = 7 });
             CrowCountrySave.currentSaveCount = 2;
@@ -91,7 +91,7 @@ namespace GameScripts.Tests
         [Theory]
         [InlineData(true, "Deleted")]
         [InlineData(false, "Failed")]
-        public void Job10_DeleteSave(bool exists, string expected)
+        public void DeleteSave(bool exists, string expected)
         {
             CrowCountrySave.SaveToSlot(1, CrowCountrySave.GlobalsToBytes(null), "A", "B", false);
             if (exists)
@@ -105,7 +105,7 @@ namespace GameScripts.Tests
         }
 
         [Fact]
-        public void Job11_SaveSlotPanel()
+        public void SaveSlotPanel()
         {
             CrowCountrySave.currentSaveCount = 11;
             CrowCountrySave.SaveToSlot(2, CrowCountrySave.GlobalsToBytes(null), "Chapel", "Altar", false);
@@ -132,7 +132,7 @@ namespace GameScripts.Tests
         [Theory]
         [InlineData(42, true)]
         [InlineData(41, false)]
-        public void Job12_CrystalCrowsCheck(int inSlot3, bool expected)
+        public void CrystalCrowsCheck(int inSlot3, bool expected)
         {
             var crows = Global(new FsmInt("CrystalCrows") { Value = 41 });
             CrowCountrySave.SaveToSlot(1, CrowCountrySave.GlobalsToBytes(null), "A", "B", false);
@@ -145,7 +145,7 @@ namespace GameScripts.Tests
         }
 
         [Fact]
-        public void Job13_GlobalVarFilter()
+        public void GlobalVarFilter()
         {
             Global(new FsmInt("beta"));
             Global(new FsmBool("gamma"));
@@ -160,7 +160,7 @@ namespace GameScripts.Tests
         }
 
         [Fact]
-        public void Job14_GlobalsToObjectStates()
+        public void GlobalsToObjectStates()
         {
             var door = Global(new FsmBool("DoorOpen"));
             Global(new FsmBool("HasKey") { Value = true });
@@ -189,7 +189,7 @@ namespace GameScripts.Tests
         }
 
         [Fact]
-        public void Job15_GlobalsToText()
+        public void GlobalsToText()
         {
             var ammo = Global(new FsmInt("Ammo"));
             var place = Global(new FsmString("Place") { Value = "Gate" });
@@ -208,7 +208,7 @@ namespace GameScripts.Tests
         }
 
         [Fact]
-        public void Job16_GlobalsAndTransforms()
+        public void GlobalsAndTransforms()
         {
             var pos = Global(new FsmVector3("PlayerPos"));
             var yaw = Global(new FsmFloat("PlayerYaw"));
@@ -253,7 +253,7 @@ namespace GameScripts.Tests
         }
 
         [Fact]
-        public void Job17_SetGlobalsOnEnable()
+        public void SetGlobalsOnEnable()
         {
             var lit = Global(new FsmBool("Lit"));
             var speed = Global(new FsmFloat("Speed"));
@@ -283,7 +283,7 @@ namespace GameScripts.Tests
         [Theory]
         [InlineData("1,234.5", 1234.5f)]
         [InlineData("12abc", 7f)]
-        public void Job18_StringToFloat(string text, float expected)
+        public void StringToFloat(string text, float expected)
         {
             var value = new FsmFloat("Value") { Value = 7 };
             Run(new ConvertStringToFloat { floatVariable = value, stringValue = text });

@@ -58,7 +58,7 @@ public class VisualsAndTextTests : EngineTest
     }
 
     [Fact]
-    public void Job28_CameraPostEffect()
+    public void CameraPostEffect()
     {
         GameObject go = Off("Cam");
         go.AddComponent<CrowCountryCamEffect>();
@@ -81,7 +81,7 @@ public class VisualsAndTextTests : EngineTest
     }
 
     [Fact]
-    public void Job29_Lights()
+    public void Lights()
     {
         GameObject go = Off("Lights"), on = new GameObject("On"), off = new GameObject("Off");
         AudioSource sfx = Add<AudioSource>("Sfx");
@@ -119,7 +119,7 @@ public class VisualsAndTextTests : EngineTest
     }
 
     [Fact]
-    public void Job30_AnimationScripts()
+    public void AnimationScripts()
     {
         GameObject sw = new GameObject("Switch"), go = Off("Anim"), spin = Off("Spin");
         ScaleAnimationScript scale = Anim<ScaleAnimationScript>(go, AnimationLoopType.ONESHOT, 2f, 2f);
@@ -205,7 +205,7 @@ public class VisualsAndTextTests : EngineTest
     }
 
     [Fact]
-    public void Job31_RandomElements()
+    public void RandomElements()
     {
         GameObject go = Off("Random"), child = new GameObject("Child"), keep = new GameObject("Keep");
         RandomPosition pos = go.AddComponent<RandomPosition>();
@@ -240,7 +240,7 @@ public class VisualsAndTextTests : EngineTest
     }
 
     [Fact]
-    public void Job32_TransformMotion()
+    public void TransformMotion()
     {
         Oscillate osc = Add<Oscillate>("Osc");
         SpinGameObject spin = Add<SpinGameObject>("Spin");
@@ -279,7 +279,7 @@ public class VisualsAndTextTests : EngineTest
     }
 
     [Fact]
-    public void Job33_MaterialAtlas()
+    public void MaterialAtlas()
     {
         Shader standard = Shader.Find("Standard");
         Material red = new Material(standard), blue = new Material(standard);
@@ -324,7 +324,7 @@ public class VisualsAndTextTests : EngineTest
     }
 
     [Fact]
-    public void Job34_UIPixelSnap()
+    public void UIPixelSnap()
     {
         GameObject cam = new GameObject("Cam") { tag = "MainCamera" };
         cam.AddComponent<Camera>().targetTexture = new RenderTexture(832, 468, 0);
@@ -351,7 +351,7 @@ public class VisualsAndTextTests : EngineTest
     }
 
     [Fact]
-    public void Job35_TextReveal()
+    public void TextReveal()
     {
         GameObject typed = Off("Typed"), wiped = Off("Wiped");
         TextMeshPro text = typed.AddComponent<TextMeshPro>();
@@ -403,7 +403,7 @@ public class VisualsAndTextTests : EngineTest
     }
 
     [Fact]
-    public void Job36_LocalisedLayout()
+    public void LocalisedLayout()
     {
         Source();
         GameObject go = Off("Layout"), first = new GameObject("First"), second = new GameObject("Second"), label = new GameObject("Label");
@@ -473,7 +473,7 @@ public class VisualsAndTextTests : EngineTest
     }
 
     [Fact]
-    public void Job37_LocalisedText()
+    public void LocalisedText()
     {
         Source();
         GameObject go = Off("Text");
@@ -513,7 +513,7 @@ public class VisualsAndTextTests : EngineTest
     }
 
     [Fact]
-    public void Job38_LanguageId()
+    public void LanguageId()
     {
         string[] names = { "English", "French", "German", "Spanish", "Portuguese (Brazil)", "Italian", "Japanese", "Korean", "Chinese (Simplified)", "Chinese (Traditional)" };
         LocalizationManager.LoadSource("Key\t" + string.Join("\t", names));
@@ -531,7 +531,7 @@ public class VisualsAndTextTests : EngineTest
     }
 
     [Fact]
-    public void Job44_Utilities()
+    public void Utilities()
     {
         GameObject meshObject = new GameObject("Mesh");
         MeshFilter filter = meshObject.AddComponent<MeshFilter>();
